@@ -208,7 +208,7 @@ sealed class BackpackRig : MonoBehaviour
             var mount = new GearMount(visual, bone, root, player, kind, right, bow,
                                       prefab.name, plugin, roll, cape,
                                       PrefabStowRotation(prefab.transform), revision,
-                                      ownsVisual: revision.Pair && visual != item.transform,
+                                      paired: revision.Pair && visual != item.transform,
                                       drop.m_itemData.m_shared.m_name);
             try
             {

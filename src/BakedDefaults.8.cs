@@ -5,7 +5,7 @@ namespace OctoPack
     /// the item name, a newline, then the setting name. Each item gets eight settings, and each
     /// value is boxed as the exact type that setting uses.
     /// </summary>
-    internal static class BakedDefaults
+    internal static partial class BakedDefaults
     {
         /// <summary>
         /// Adds the next fifty entries, continuing from the previous section. An item's settings

@@ -29,8 +29,8 @@ internal sealed class GearContact {
         int step = Mathf.Max(1, (candidates.Count + 95) / 96); var sampled = new List<Vector3>(); for (int i = 0; i < candidates.Count; i += step) sampled.Add(candidates[i]); samples = sampled.ToArray(); permitted = new float[samples.Length]; RefreshRoll();
         Matrix4x4 toRoot = root.worldToLocalMatrix * pivot.parent.localToWorldMatrix;
         // The 2 mm margin keeps a point that starts exactly on the envelope surface from failing
-        // the clearance test; discs ignore their rest depth unless asked to keep it.
-        for (int i = 0; i < samples.Length; i++) { Vector3 world = toRoot.MultiplyPoint3x4(anchor + rest * samples[i]); permitted[i] = (kind == MountKind.Disc && !preserveRestContact ? 0 : Depth(world)) + 2f/1000; }
+        // the clearance test; bucklers ignore their rest depth unless asked to keep it.
+        for (int i = 0; i < samples.Length; i++) { Vector3 world = toRoot.MultiplyPoint3x4(anchor + rest * samples[i]); permitted[i] = (kind == MountKind.Buckler && !preserveRestContact ? 0 : Depth(world)) + 2f/1000; }
     }
     void RefreshRoll() => rootToRollRest = roll ? Matrix4x4.Translate(BackpackAsset.BonePositions[2]) * roll.worldToLocalMatrix * root.localToWorldMatrix : Matrix4x4.identity;
     /// <summary>

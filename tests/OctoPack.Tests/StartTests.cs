@@ -1,0 +1,49 @@
+using System.IO;
+using System.Linq;
+using HarmonyLib;
+using Xunit;
+
+namespace OctoPack.Tests
+{
+    public class StartTests
+    {
+        static string[] Owners() => Harmony.GetAllPatchedMethods().SelectMany(m => Harmony.GetPatchInfo(m).Owners).Distinct().ToArray();
+
+        [Fact]
+        public void AwakeBindsTheConfigAndInstallsEveryPatchSet()
+        {
+            Host.Start();
+            Host.Step(3);
+            Assert.Contains("Client backpack hooks ready", Host.Log);
+            Assert.Contains("Inventory hooks ready", Host.Log);
+            Assert.DoesNotContain("failed", Host.Log);
+            Assert.DoesNotContain("[Error", Host.Log);
+            string[] owners = Owners();
+            foreach (string id in new[] { "OctoPack", "OctoPack.Inventory", "OctoPack.SwampKey", "OctoPack.CraftingSearch", "OctoPack.PortableData" })
+                Assert.Contains(id, owners);
+            string cfg = File.ReadAllText(Host.ConfigFile);
+            Assert.Contains("[General]", cfg);
+            Assert.Contains("ToggleKey = Backslash", cfg);
+            Assert.Contains("BackpackScale = 1.25", cfg);
+            Assert.Contains("[GearItem.", cfg);
+        }
+
+        [Fact]
+        public void HeadlessHostInstallsOnlyThePortableDataHooks()
+        {
+            Host.Start(headless: true);
+            Host.Step(3);
+            Assert.Contains("Portable pack persistence ready", Host.Log);
+            Assert.DoesNotContain("Client backpack hooks ready", Host.Log);
+            Assert.Equal(new[] { "OctoPack.PortableData" }, Owners());
+        }
+
+        [Fact]
+        public void UnloadRemovesEveryPatch()
+        {
+            Host.Start();
+            BepInEx.Bootstrap.Chainloader.Unload();
+            Assert.Empty(Owners());
+        }
+    }
+}
