@@ -81,14 +81,14 @@ namespace OctoPack {
             // Instance is set first so static hooks and integration calls can reach the plugin as
             // soon as Awake begins.
             Instance=this;
+            // Legacy migration runs before any binding: a bound entry saves the file, and the old
+            // file is copied only while no new one exists. Every binding sees migrated values.
+            LegacyMigration.Config(Config);
             PerformanceDiagnostics=Config.Bind("Diagnostics","DeathPerformanceReports",true,"Record bounded local FPS and CPU timing summaries for 60 seconds after a death. Reports go to BepInEx/LogOutput.log. Disable to stop timing. Timed scopes overlap.");
             BackpackPanelMoved=Config.Bind("Inventory UI","BackpackPanelMoved",false,"False: follow the bottom of the player inventory as its size changes. Alt + left-drag the backpack panel to save a fixed screen position. Set false to resume following.");
             BackpackPanelPosition=Config.Bind("Inventory UI","BackpackPanelPosition",new Vector2(0.25f,.40f),"Saved backpack panel center as a fraction of the screen. Used only after Alt-dragging.");
             PackSlotMoved=Config.Bind("Inventory UI","PackSlotMoved",false,"Alt + left-drag the Pack equip slot to save its own screen position. Set false to restore its automatic position.");
             PackSlotPosition=Config.Bind("Inventory UI","PackSlotPosition",new Vector2(0.25f,.65f),"Saved Pack equip slot center as a fraction of the screen. Independent of the backpack panel.");
-            // Legacy migration runs before the BakedDefaults bindings below, so those bindings see
-            // any migrated values.
-            LegacyMigration.Config(Config);
             SurfaceDetail.Configure(Config);
             CraftSearchEnabled=BakedDefaults.Bind(Config,"CraftingSearch","Enabled",true,"Show a recipe-name search box in the crafting and upgrade lists. Restart after changing.");
             SwampKeyEnabled=BakedDefaults.Bind(Config,"SwampKeychain","Enabled",true,"Show the leather-loop key after this character binds a Swamp Key using Alt + left-click in inventory. Hiding it does not remove permanent crypt access.");

@@ -91,7 +91,7 @@ sealed class BackpackRig : MonoBehaviour
             renderers.Add(renderer);
         }
         motion = root.gameObject.AddComponent<BackpackBounce>();
-        motion.Bind(player, root, roll);
+        motion.Bind(player, spring, roll);
         keepsakes = new KeepsakeRig(v.m_playerComponent, root, spring, roll,
                                     p, renderers, v.gameObject.layer);
         swampKey = new SwampKeychain(v.m_playerComponent, p, root, spring, roll,

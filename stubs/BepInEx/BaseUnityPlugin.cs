@@ -29,7 +29,7 @@ namespace BepInEx
             info.Instance = this;
             Info = info;
             Logger = BepInEx.Logging.Logger.CreateLogSource(metadata.Name);
-            Config = new ConfigFile(Path.Combine(Paths.ConfigPath, metadata.GUID + ".cfg"), true, metadata);
+            Config = new ConfigFile(Path.Combine(Paths.ConfigPath, metadata.GUID + ".cfg"), false, metadata);
         }
     }
 

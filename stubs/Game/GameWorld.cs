@@ -61,6 +61,15 @@ public static partial class GameWorld
         bench.AddComponent<CraftingStation>().m_name = "$piece_workbench";
         Visual(bench.transform, "model", new Vector3(1.5f, 0.9f, 0.8f));
         prefabs.Add(bench);
+        foreach (string name in new[] { "SwordIron", "MaceIron", "AtgeirIron", "KnifeFlint" })
+        {
+            Recipe recipe = ScriptableObject.CreateInstance<Recipe>();
+            recipe.name = "Recipe_" + name;
+            recipe.m_item = items.Find(item => item.name == name).GetComponent<ItemDrop>();
+            recipe.m_craftingStation = bench.GetComponent<CraftingStation>();
+            recipe.m_resources = new[] { new Piece.Requirement { m_resItem = items.Find(item => item.name == "Wood").GetComponent<ItemDrop>(), m_amount = 2 } };
+            ObjectDB.instance.m_recipes.Add(recipe);
+        }
         string[,] bosses = { { "Eikthyr", "TrophyEikthyr", "HardAntler" }, { "gd_king", "TrophyTheElder", "CryptKey" }, { "Bonemass", "TrophyBonemass", "Wishbone" }, { "Dragon", "TrophyDragonQueen", "DragonTear" }, { "GoblinKing", "TrophyGoblinKing", "YagluthDrop" }, { "SeekerQueen", "TrophySeekerQueen", "QueenDrop" }, { "Fader", "TrophyFader", "FaderDrop" } };
         for (int i = 0; i < bosses.GetLength(0); i++)
         {

@@ -117,7 +117,7 @@ public class ItemDrop : MonoBehaviour
     {
         public enum ItemType
         {
-            Material = 1, OneHandedWeapon = 3, Bow = 4, Shield = 5, Trophy = 13, TwoHandedWeapon = 14, Torch = 15, Misc = 16,
+            Material = 1, OneHandedWeapon = 3, Bow = 4, Shield = 5, Helmet = 6, Chest = 7, Legs = 11, Trophy = 13, TwoHandedWeapon = 14, Torch = 15, Misc = 16,
             Shoulder = 17, Utility = 18, Tool = 19, Attach_Atgeir = 20, TwoHandedWeaponLeft = 22
         }
 

@@ -237,7 +237,8 @@ namespace UnityEngine
         {
             deltaTime = unscaledDeltaTime = 1f / 60f;
             fixedDeltaTime = 0.02f;
-            time = unscaledTime = realtimeSinceStartup = 0f;
+            // The real clock runs on since the process started; a world reset does not turn it back.
+            time = unscaledTime = 0f;
             frameCount = 0;
         }
     }
