@@ -19,12 +19,15 @@ namespace OctoPack.Tests
             Assert.DoesNotContain("failed", Host.Log);
             Assert.DoesNotContain("[Error", Host.Log);
             string[] owners = Owners();
-            foreach (string id in new[] { "OctoPack", "OctoPack.Inventory", "OctoPack.SwampKey", "OctoPack.CraftingSearch", "OctoPack.PortableData" })
+            foreach (string id in new[] { "OctoPack", "OctoPack.Inventory", "OctoPack.SwampKey", "OctoPack.CraftingSearch", "OctoPack.PortableData", "OctoPack.MountEditor", "OctoPack.PerformanceProbe" })
                 Assert.Contains(id, owners);
             string cfg = File.ReadAllText(Host.ConfigFile);
             Assert.Contains("[General]", cfg);
             Assert.Contains("ToggleKey = Backslash", cfg);
             Assert.Contains("BackpackScale = 1.25", cfg);
+            // Baked defaults that differ from the fallbacks passed at binding.
+            Assert.Contains("EnableConfigReload = true", cfg);
+            Assert.Contains("HideOwnCape = true", cfg);
             Assert.Contains("[GearItem.", cfg);
         }
 
