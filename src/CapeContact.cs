@@ -17,9 +17,6 @@ internal sealed class CapeContact
 {
     const string ClothName = "MagicaCloth2.MagicaCloth", CapsuleName = "MagicaCloth2.MagicaCapsuleCollider";
     static readonly FieldInfo Shoulder = AccessTools.Field(typeof(VisEquipment), "m_shoulderItemInstances");
-    static readonly FieldInfo MinY = AccessTools.Field(typeof(PackEnvelope), "minY"), MaxY = AccessTools.Field(typeof(PackEnvelope), "maxY"),
-        MinX = AccessTools.Field(typeof(PackEnvelope), "minX"), MaxX = AccessTools.Field(typeof(PackEnvelope), "maxX"),
-        MinZ = AccessTools.Field(typeof(PackEnvelope), "minZ"), MaxZ = AccessTools.Field(typeof(PackEnvelope), "maxZ");
     readonly VisEquipment vis;
     readonly BackpackPlugin plugin;
     readonly Transform root, spring, roll;
@@ -151,9 +148,8 @@ internal sealed class CapeContact
     void Build(Type capsule, PackEnvelope envelope, Transform parent, Vector3 bone, string part)
     {
         if (envelope == null || !parent) return;
-        float bottom = (float)MinY.GetValue(envelope), top = (float)MaxY.GetValue(envelope);
-        var minX = (float[])MinX.GetValue(envelope); var maxX = (float[])MaxX.GetValue(envelope);
-        var minZ = (float[])MinZ.GetValue(envelope); var maxZ = (float[])MaxZ.GetValue(envelope);
+        float bottom = envelope.minY, top = envelope.maxY;
+        float[] minX = envelope.minX, maxX = envelope.maxX, minZ = envelope.minZ, maxZ = envelope.maxZ;
         if (!(top > bottom) || float.IsInfinity(bottom) || float.IsInfinity(top)) return;
         float band = (top - bottom) / minX.Length;
         MethodInfo setSize = capsule.GetMethod("SetSize", new[] { typeof(float), typeof(float), typeof(float) });

@@ -135,7 +135,7 @@ namespace OctoPack {
   /// <summary>
   /// The four arrays are indexed by band and are expected to share one length.
   /// </summary>
-  readonly float minY, maxY; readonly float[] minX, maxX, minZ, maxZ;
+  internal readonly float minY, maxY; internal readonly float[] minX, maxX, minZ, maxZ;
   /// <summary>Creates a contour from per-band extreme body points.</summary>
   public PackEnvelope(float minY, float maxY, float[] minX, float[] maxX, float[] minZ, float[] maxZ) {
    this.minY = minY; this.maxY = maxY; this.minX = minX; this.maxX = maxX; this.minZ = minZ; this.maxZ = maxZ;
