@@ -30,7 +30,7 @@ static class Program
         gui.SetRecipe(gui.m_availableRecipes.FindIndex(r => r.name == "Recipe_OctoPack_Traveller"));
         gui.m_craftButton.onClick.Invoke();
         gui.Hide();
-        ItemDrop.ItemData pack = BackpackPlugin.GetEquippedPack(player) ?? inventory.GetAllItems().Find(i => i.m_shared.m_name.Contains("Pack"));
+        ItemDrop.ItemData pack = inventory.GetAllItems().Find(i => i.m_shared.m_name.Contains("Pack"));
         player.UseItem(inventory, pack, true);
         player.SetMoveDir(Vector3.forward);
         for (int i = 0; i < 120; i++) Engine.Step();

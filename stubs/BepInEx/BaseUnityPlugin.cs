@@ -2,7 +2,6 @@
 using System;
 using System.IO;
 using System.Reflection;
-using BepInEx.Bootstrap;
 using BepInEx.Configuration;
 using BepInEx.Logging;
 using UnityEngine;
@@ -11,7 +10,6 @@ namespace BepInEx
 {
     public abstract class BaseUnityPlugin : MonoBehaviour
     {
-        public PluginInfo Info { get; }
         public ManualLogSource Logger { get; }
         public ConfigFile Config { get; }
 
@@ -22,12 +20,6 @@ namespace BepInEx
             {
                 throw new InvalidOperationException("Can't create an instance of " + GetType().FullName + " because it inherits from BaseUnityPlugin and the BepInPlugin attribute is missing.");
             }
-            if (!Chainloader.PluginInfos.TryGetValue(metadata.GUID, out PluginInfo info))
-            {
-                Chainloader.PluginInfos[metadata.GUID] = info = new PluginInfo { Metadata = metadata, Location = GetType().Assembly.Location };
-            }
-            info.Instance = this;
-            Info = info;
             Logger = BepInEx.Logging.Logger.CreateLogSource(metadata.Name);
             Config = new ConfigFile(Path.Combine(Paths.ConfigPath, metadata.GUID + ".cfg"), false, metadata);
         }
@@ -35,27 +27,19 @@ namespace BepInEx
 
     public class PluginInfo
     {
-        public BepInPlugin Metadata { get; internal set; }
         public BaseUnityPlugin Instance { get; internal set; }
         public string Location { get; internal set; }
     }
 
     public static class Paths
     {
-        public static string BepInExRootPath { get; private set; }
         public static string ConfigPath { get; private set; }
-        public static string PluginPath { get; private set; }
 
         static Paths()
         {
             SetRoot(Path.Combine(AppContext.BaseDirectory, "BepInEx"));
         }
 
-        public static void SetRoot(string root)
-        {
-            BepInExRootPath = Path.GetFullPath(root);
-            ConfigPath = Path.Combine(BepInExRootPath, "config");
-            PluginPath = Path.Combine(BepInExRootPath, "plugins");
-        }
+        public static void SetRoot(string root) => ConfigPath = Path.Combine(Path.GetFullPath(root), "config");
     }
 }

@@ -5,7 +5,6 @@ using UnityEngine;
 
 public class Character : MonoBehaviour
 {
-    public static readonly List<Character> s_characters = new List<Character>();
     public float m_health = 100f;
     public float m_speed = 4f;
     public float m_runSpeed = 7f;
@@ -19,11 +18,8 @@ public class Character : MonoBehaviour
     {
         m_nview = GetComponent<ZNetView>();
         m_body = GetComponent<Rigidbody>();
-        s_characters.Add(this);
         if (m_nview.IsOwner() && m_nview.GetZDO().GetFloat("health", -1f) < 0f) SetHealth(m_health);
     }
-
-    public virtual void OnDestroy() => s_characters.Remove(this);
 
     public virtual void FixedUpdate()
     {
@@ -202,7 +198,6 @@ public class Humanoid : Character
 public class Player : Humanoid
 {
     public static Player m_localPlayer;
-    public static readonly List<Player> s_players = new List<Player>();
     public const int DataVersion = 1;
     public float m_maxCarryWeight = 300f;
     public GameObject m_tombstone;
@@ -218,14 +213,11 @@ public class Player : Humanoid
     public override void Awake()
     {
         base.Awake();
-        s_players.Add(this);
         m_inventory.m_onChanged += OnInventoryChanged;
     }
 
-    public override void OnDestroy()
+    public void OnDestroy()
     {
-        base.OnDestroy();
-        s_players.Remove(this);
         if (m_localPlayer == this) m_localPlayer = null;
     }
 
@@ -245,11 +237,7 @@ public class Player : Humanoid
         }
     }
 
-    public bool TakeInput()
-    {
-        bool free = !(Chat.instance && Chat.instance.HasFocus()) && !Console.IsVisible() && !TextInput.IsVisible() && !InventoryGui.IsVisible() && !Menu.IsVisible() && !Minimap.IsOpen();
-        return free && !IsDead() && !IsTeleporting();
-    }
+    public bool TakeInput() => !PlayerController.TextOrMenuOpen() && !InventoryGui.IsVisible() && !Minimap.IsOpen() && !IsDead() && !IsTeleporting();
 
     public override bool IsTeleporting() => m_teleporting;
     public long GetPlayerID() => m_nview.IsValid() ? m_nview.GetZDO().GetLong("playerID") : 0L;
@@ -340,7 +328,6 @@ public class Player : Humanoid
         UnequipAllItems();
         GameObject grave = Instantiate(m_tombstone, GetCenterPoint(), transform.rotation);
         grave.GetComponent<Container>().GetInventory().MoveInventoryToGrave(m_inventory);
-        grave.GetComponent<TombStone>().Setup(GetPlayerName(), GetPlayerID());
     }
 
     public void Save(ZPackage pkg)

@@ -19,7 +19,9 @@ public static partial class GameWorld
     {
         ZDO.s_zdos.Clear();
         s_nextPeer = 2L;
-        Words();
+        Words("KEY_Use", "E", "piece_workbench", "Workbench", "piece_use", "Use", "msg_added", "Added", "msg_newitem", "New item:",
+            "msg_noroom", "Inventory full", "msg_youdied", "You died", "item_total", "Total", "item_quality", "Quality", "item_weight", "Weight",
+            "item_crafter", "Crafter", "inventory_full", "Inventory full", "msg_crafted", "Crafted", "piece_tombstone_recovered", "Items recovered");
         Main = new GameObject("_GameMain");
         Main.AddComponent<ZNet>();
         Main.AddComponent<ZNetScene>();
@@ -108,8 +110,7 @@ public static partial class GameWorld
         icon.name = name;
         drop.m_itemData.m_shared = new ItemDrop.ItemData.SharedData { m_name = "$" + token, m_description = "$" + token + "_description", m_itemType = type, m_maxStackSize = stack, m_weight = weight, m_icons = new[] { icon } };
         drop.m_itemData.m_dropPrefab = go;
-        Localization.instance.AddWord(token, name);
-        Localization.instance.AddWord(token + "_description", "A " + name + ".");
+        Words(token, name, token + "_description", "A " + name + ".");
         Transform attach = new GameObject("attach").transform;
         attach.SetParent(go.transform, false);
         if (!paired) Visual(attach, "model", size);
@@ -224,11 +225,8 @@ public static partial class GameWorld
         vis.m_bodyModel.sharedMaterial = ItemMaterial;
     }
 
-    static void Words()
+    static void Words(params string[] words)
     {
-        string[] words = { "KEY_Use", "E", "piece_workbench", "Workbench", "piece_use", "Use", "msg_added", "Added", "msg_newitem", "New item:",
-            "msg_noroom", "Inventory full", "msg_youdied", "You died", "item_total", "Total", "item_quality", "Quality", "item_weight", "Weight",
-            "item_crafter", "Crafter", "inventory_full", "Inventory full", "msg_crafted", "Crafted", "piece_tombstone_recovered", "Items recovered" };
         for (int i = 0; i < words.Length; i += 2) Localization.instance.AddWord(words[i], words[i + 1]);
     }
 }

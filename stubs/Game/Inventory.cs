@@ -7,7 +7,6 @@ public class Inventory
 {
     public const int Version = 106;
     public string m_name;
-    public Sprite m_bkg;
     public int m_width;
     public int m_height;
     public float m_totalWeight;
@@ -17,7 +16,6 @@ public class Inventory
     public Inventory(string name, Sprite bkg, int w, int h)
     {
         m_name = name;
-        m_bkg = bkg;
         m_width = w;
         m_height = h;
     }

@@ -66,15 +66,7 @@ public class ZNetScene : MonoBehaviour
         UnityEngine.Object.Destroy(go);
     }
 
-    public virtual void Update()
-    {
-        foreach (KeyValuePair<ZDO, ZNetView> pair in new List<KeyValuePair<ZDO, ZNetView>>(m_instances))
-            if (!pair.Key.IsValid())
-            {
-                m_instances.Remove(pair.Key);
-                if (pair.Value) UnityEngine.Object.Destroy(pair.Value.gameObject);
-            }
-    }
+    public virtual void Update() { }
 }
 
 public class ZNetView : MonoBehaviour
@@ -102,7 +94,6 @@ public class ZNetView : MonoBehaviour
         if (IsValid()) m_zdo.SetOwner(ZNet.GetUID());
     }
 
-    public void Register(string name, Action<long> f) => m_functions[name] = f;
     public void Register<T, U>(string name, Action<long, T, U> f) => m_functions[name] = f;
 
     public void InvokeRPC(string method, params object[] parameters)

@@ -14,13 +14,11 @@ public class ZPackage
         m_reader = new BinaryReader(m_stream);
     }
 
-    public ZPackage(byte[] data) : this()
+    public ZPackage(string data) : this()
     {
-        m_writer.Write(data);
+        m_writer.Write(Convert.FromBase64String(data));
         m_stream.Position = 0;
     }
-
-    public ZPackage(string data) : this(Convert.FromBase64String(data)) { }
 
     public void Write(int data) => m_writer.Write(data);
     public void Write(long data) => m_writer.Write(data);
@@ -36,14 +34,11 @@ public class ZPackage
     public string ReadString() => m_reader.ReadString();
     public Vector2i ReadVector2i() => new Vector2i(ReadInt(), ReadInt());
 
-    public byte[] GetArray()
+    public string GetBase64()
     {
         m_writer.Flush();
-        return m_stream.ToArray();
+        return Convert.ToBase64String(m_stream.ToArray());
     }
 
-    public string GetBase64() => Convert.ToBase64String(GetArray());
     public void SetPos(int pos) => m_stream.Position = pos;
-    public int GetPos() => (int)m_stream.Position;
-    public int Size() => (int)m_stream.Length;
 }

@@ -53,7 +53,7 @@ namespace BepInEx.Bootstrap
             {
                 manager = new GameObject("BepInEx_Manager");
             }
-            PluginInfo info = new PluginInfo { Metadata = metadata, Location = pluginType.Assembly.Location };
+            PluginInfo info = new PluginInfo { Location = pluginType.Assembly.Location };
             PluginInfos[metadata.GUID] = info;
             try
             {

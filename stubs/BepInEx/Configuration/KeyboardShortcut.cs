@@ -57,16 +57,6 @@ namespace BepInEx.Configuration
             return MainKey != KeyCode.None && Input.GetKeyDown(MainKey) && ModifiersHeld();
         }
 
-        public bool IsPressed()
-        {
-            return MainKey != KeyCode.None && Input.GetKey(MainKey) && ModifiersHeld();
-        }
-
-        public bool IsUp()
-        {
-            return MainKey != KeyCode.None && Input.GetKeyUp(MainKey) && ModifiersHeld();
-        }
-
         private bool ModifiersHeld()
         {
             KeyCode[] keys = allKeys;

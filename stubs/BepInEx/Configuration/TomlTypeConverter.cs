@@ -16,7 +16,6 @@ namespace BepInEx.Configuration
                 [typeof(bool)] = (o => o.ToString().ToLowerInvariant(), s => bool.Parse(s)),
                 [typeof(int)] = (o => ((int)o).ToString(CultureInfo.InvariantCulture), s => int.Parse(s, NumberStyles.Integer, CultureInfo.InvariantCulture)),
                 [typeof(float)] = (o => ((float)o).ToString(CultureInfo.InvariantCulture), s => float.Parse(s, NumberStyles.Float, CultureInfo.InvariantCulture)),
-                [typeof(double)] = (o => ((double)o).ToString(CultureInfo.InvariantCulture), s => double.Parse(s, NumberStyles.Float, CultureInfo.InvariantCulture)),
                 [typeof(Vector2)] = (o => Json(("x", ((Vector2)o).x), ("y", ((Vector2)o).y)), s => ToVector2(ReadJson(s))),
                 [typeof(Vector3)] = (o => Json(("x", ((Vector3)o).x), ("y", ((Vector3)o).y), ("z", ((Vector3)o).z)), s => ToVector3(ReadJson(s))),
                 [typeof(KeyboardShortcut)] = (o => ((KeyboardShortcut)o).Serialize(), s => KeyboardShortcut.Deserialize(s))

@@ -5,17 +5,11 @@ using UnityEngine;
 
 namespace BepInEx.Logging
 {
-    [Flags]
     public enum LogLevel
     {
-        None = 0,
-        Fatal = 1,
         Error = 2,
         Warning = 4,
-        Message = 8,
-        Info = 16,
-        Debug = 32,
-        All = Fatal | Error | Warning | Message | Info | Debug
+        Info = 16
     }
 
     public class ManualLogSource
@@ -32,12 +26,9 @@ namespace BepInEx.Logging
             Logger.Write(level, SourceName, data);
         }
 
-        public void LogFatal(object data) { Log(LogLevel.Fatal, data); }
         public void LogError(object data) { Log(LogLevel.Error, data); }
         public void LogWarning(object data) { Log(LogLevel.Warning, data); }
-        public void LogMessage(object data) { Log(LogLevel.Message, data); }
         public void LogInfo(object data) { Log(LogLevel.Info, data); }
-        public void LogDebug(object data) { Log(LogLevel.Debug, data); }
     }
 
     public static class Logger

@@ -39,7 +39,9 @@ public class PlayerController : MonoBehaviour
         m_character.SetRun(m_moving && ZInput.GetButton("Run"));
     }
 
-    public bool TakeInput(bool look = false) => !(Chat.instance && Chat.instance.HasFocus()) && !Menu.IsVisible() && !Console.IsVisible() && !TextInput.IsVisible();
+    public bool TakeInput(bool look = false) => !TextOrMenuOpen();
+
+    public static bool TextOrMenuOpen() => (Chat.instance && Chat.instance.HasFocus()) || Menu.IsVisible() || Console.IsVisible() || TextInput.IsVisible();
 }
 
 public class GameCamera : MonoBehaviour
@@ -53,7 +55,7 @@ public class GameCamera : MonoBehaviour
 
     public void UpdateMouseCapture()
     {
-        m_mouseCapture = Player.m_localPlayer && !InventoryGui.IsVisible() && !Menu.IsVisible() && !Console.IsVisible() && !TextInput.IsVisible() && !Minimap.IsOpen() && !(Chat.instance && Chat.instance.HasFocus());
+        m_mouseCapture = Player.m_localPlayer && !PlayerController.TextOrMenuOpen() && !InventoryGui.IsVisible() && !Minimap.IsOpen();
         Cursor.lockState = m_mouseCapture ? CursorLockMode.Locked : CursorLockMode.None;
         Cursor.visible = !m_mouseCapture;
     }

@@ -38,14 +38,14 @@ public static partial class GameWorld
         return tab;
     }
 
-    static void Backdrop(string name, Transform parent)
+    static RectTransform Backdrop(string name, Transform parent)
     {
         RectTransform r = Rect(name, parent, 0f, 320f);
         r.anchorMin = new Vector2(0f, 1f);
         r.anchorMax = new Vector2(1f, 1f);
         r.pivot = new Vector2(.5f, 1f);
         r.anchoredPosition = Vector2.zero;
-        if (name != "border") r.gameObject.AddComponent<Image>();
+        return r;
     }
 
     static InventoryGrid Grid(string name, Transform parent, GameObject element)
@@ -88,8 +88,8 @@ public static partial class GameWorld
         inv.m_inventoryRoot = root.gameObject;
 
         inv.m_player = Rect("Player", root, 600f, 320f, -300f, 200f);
-        Backdrop("Bkg", inv.m_player);
-        Backdrop("Darken", inv.m_player);
+        Backdrop("Bkg", inv.m_player).gameObject.AddComponent<Image>();
+        Backdrop("Darken", inv.m_player).gameObject.AddComponent<Image>();
         Tab("Armor", inv.m_player, 100f, out inv.m_armor);
         Tab("Weight", inv.m_player, -100f, out inv.m_weight);
         RectTransform selected = Rect("selected", inv.m_player, 600f, 320f);

@@ -28,7 +28,6 @@ public class InventoryGrid : MonoBehaviour
     public List<Element> m_elements = new List<Element>();
     public int m_width, m_height;
     public Action<InventoryGrid, ItemDrop.ItemData, Vector2i, Modifier> m_onSelected;
-    public Action<InventoryGrid, ItemDrop.ItemData, Vector2i> m_onRightClick;
 
     public Inventory GetInventory() => m_inventory;
 
@@ -85,8 +84,6 @@ public class InventoryGrid : MonoBehaviour
             : Input.GetKey(KeyCode.LeftControl) || Input.GetKey(KeyCode.RightControl) ? Modifier.Move : Modifier.Select;
         m_onSelected?.Invoke(this, m_inventory.GetItemAt(element.m_pos.x, element.m_pos.y), element.m_pos, mod);
     }
-
-    public void OnRightClick(Element element) => m_onRightClick?.Invoke(this, m_inventory.GetItemAt(element.m_pos.x, element.m_pos.y), element.m_pos);
 
     public bool DropItem(Inventory fromInventory, ItemDrop.ItemData item, int amount, Vector2i pos)
     {

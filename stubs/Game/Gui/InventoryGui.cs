@@ -29,8 +29,6 @@ public class InventoryGui : MonoBehaviour
         instance = this;
         m_playerGrid.m_onSelected = OnSelectedItem;
         m_containerGrid.m_onSelected = OnSelectedItem;
-        m_playerGrid.m_onRightClick = OnRightClickItem;
-        m_containerGrid.m_onRightClick = OnRightClickItem;
         m_craftButton.onClick.AddListener(OnCraftPressed);
         m_inventoryRoot.SetActive(false);
     }
@@ -68,7 +66,7 @@ public class InventoryGui : MonoBehaviour
         Player player = Player.m_localPlayer;
         if (!IsVisible())
         {
-            if (player && !player.IsDead() && ZInput.GetButtonDown("Inventory") && !Menu.IsVisible() && !Console.IsVisible() && !TextInput.IsVisible() && !(Chat.instance && Chat.instance.HasFocus())) Show(null);
+            if (player && !player.IsDead() && ZInput.GetButtonDown("Inventory") && !PlayerController.TextOrMenuOpen()) Show(null);
             return;
         }
         if (!player || player.IsDead() || ZInput.GetButtonDown("Inventory") || ZInput.GetButtonDown("Menu")) { Hide(); return; }
@@ -118,11 +116,6 @@ public class InventoryGui : MonoBehaviour
             return;
         }
         SetupDragItem(item, grid.GetInventory(), mod == InventoryGrid.Modifier.Split && item.m_stack > 1 ? item.m_stack / 2 : item.m_stack);
-    }
-
-    public void OnRightClickItem(InventoryGrid grid, ItemDrop.ItemData item, Vector2i pos)
-    {
-        if (item != null && Player.m_localPlayer) Player.m_localPlayer.UseItem(grid.GetInventory(), item, true);
     }
 
     public void SetupDragItem(ItemDrop.ItemData item, Inventory inventory, int amount)

@@ -7,8 +7,7 @@ public static partial class GameWorld
 {
     static partial void AddWorldPieces(List<GameObject> prefabs)
     {
-        string[] words = { "piece_armorstand", "Armor stand", "msg_door_needkey", "You need", "piece_chestwood", "Chest", "piece_tombstone", "Tombstone" };
-        for (int i = 0; i < words.Length; i += 2) Localization.instance.AddWord(words[i], words[i + 1]);
+        Words("piece_armorstand", "Armor stand", "piece_chestwood", "Chest", "piece_tombstone", "Tombstone");
 
         GameObject stand = NewPrefab("ArmorStand");
         stand.AddComponent<WearNTear>();

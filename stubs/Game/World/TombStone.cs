@@ -47,14 +47,6 @@ public class TombStone : MonoBehaviour
         m_container.m_onTakeAllSuccess = OnTakeAllSuccess;
     }
 
-    public void Setup(string ownerName, long ownerUID)
-    {
-        m_nview.GetZDO().Set("ownerName", ownerName);
-        m_nview.GetZDO().Set("owner", ownerUID);
-    }
-
-    public long GetOwner() => m_nview.GetZDO().GetLong("owner", 0L);
-
     public bool Interact(Humanoid character, bool hold, bool alt)
     {
         if (!hold) return m_container.Interact(character, false, alt);

@@ -6,11 +6,6 @@ namespace MagicaCloth2
     public abstract class ColliderComponent : MonoBehaviour
     {
         protected Vector3 size;
-
-        public Vector3 GetSize()
-        {
-            return size;
-        }
     }
 
     public class MagicaCapsuleCollider : ColliderComponent
