@@ -38,12 +38,8 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Application.Log(Text(message), "", LogType.Log);
-        public static void Log(object message, Object context) => Log(message);
         public static void LogWarning(object message) => Application.Log(Text(message), "", LogType.Warning);
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Application.Log(Text(message), "", LogType.Error);
-        public static void LogError(object message, Object context) => LogError(message);
-        public static void LogException(Exception exception) => LogException(exception, null);
 
         public static void LogException(Exception exception, Object context)
         {

@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.Component, Behaviour and MonoBehaviour: components on a GameObject and their script messages.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -19,11 +18,9 @@ namespace UnityEngine
 
         public T GetComponent<T>() => owner.GetComponent<T>();
         public Component GetComponent(Type type) => owner.GetComponent(type);
-        public T[] GetComponents<T>() => owner.GetComponents<T>();
         public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>(false);
         public T[] GetComponentsInChildren<T>() => owner.GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => owner.GetComponentsInChildren<T>(includeInactive);
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) => owner.GetComponentsInChildren(includeInactive, result);
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => owner.GetComponentsInChildren(type, includeInactive);
         public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();
 

@@ -22,7 +22,6 @@ namespace UnityEngine
             Canvas.SendWillRenderCanvases();
             GUI.BeginFrame();
             foreach (Behaviour b in list) Lifecycle.Run(b, m => m.OnGUI);
-            GUI.EndFrame();
             DestroyQueued();
         }
 
@@ -197,7 +196,6 @@ namespace UnityEngine
 
         internal static void Run(Behaviour b, Func<Messages, MethodInfo> message)
         {
-            if (!b.isActiveAndEnabled) return;
             EnsureStarted(b);
             if (b.isActiveAndEnabled) Call(b, message(For(b.GetType())));
         }
@@ -217,7 +215,6 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static int frameCount { get; private set; }
 
         static Time()
         {
@@ -226,7 +223,6 @@ namespace UnityEngine
 
         internal static void Advance(float dt)
         {
-            frameCount++;
             deltaTime = unscaledDeltaTime = fixedDeltaTime = dt;
             time += dt;
             unscaledTime += dt;
@@ -239,7 +235,6 @@ namespace UnityEngine
             fixedDeltaTime = 0.02f;
             // The real clock runs on since the process started; a world reset does not turn it back.
             time = unscaledTime = 0f;
-            frameCount = 0;
         }
     }
 }

@@ -20,10 +20,6 @@ namespace UnityEngine
         internal Transform transformRef;
         internal bool active = true;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -44,7 +40,6 @@ namespace UnityEngine
         }
 
         public Transform transform => transformRef;
-        public GameObject gameObject => this;
         public int layer { get; set; }
         public bool activeSelf => active;
 
@@ -85,10 +80,7 @@ namespace UnityEngine
             }
             foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                {
-                    if (t != null && GetComponent(t) == null) AddComponent(t);
-                }
+                if (GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
             }
             Component c = (Component)Activator.CreateInstance(componentType, true);
             c.owner = this;

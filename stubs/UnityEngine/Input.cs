@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Input and KeyCode: key and mouse state set by the host, with per-frame down/up edges.
+// Stand-in for UnityEngine.Input and KeyCode: key and mouse state set by the host, with per-frame key-down edges.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -29,7 +29,6 @@ namespace UnityEngine
         private static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> previous = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
-        private static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
 
         public static Vector3 mousePosition { get; set; }
 
@@ -39,19 +38,14 @@ namespace UnityEngine
             else Input.held.Remove(key);
         }
 
-        public static void SetMouseButton(int button, bool held) => SetKey(KeyCode.Mouse0 + button, held);
-
         public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => up.Contains(key);
         public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
 
         internal static void BeginFrame()
         {
             down.Clear();
-            up.Clear();
             foreach (KeyCode k in held) if (!previous.Contains(k)) down.Add(k);
-            foreach (KeyCode k in previous) if (!held.Contains(k)) up.Add(k);
             previous.Clear();
             previous.UnionWith(held);
         }
@@ -61,7 +55,6 @@ namespace UnityEngine
             held.Clear();
             previous.Clear();
             down.Clear();
-            up.Clear();
             mousePosition = Vector3.zero;
         }
     }

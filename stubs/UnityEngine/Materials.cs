@@ -6,12 +6,7 @@ namespace UnityEngine
 {
     public enum TextureFormat
     {
-        Alpha8 = 1,
-        RGB24 = 3,
-        RGBA32 = 4,
-        ARGB32 = 5,
-        BGRA32 = 14,
-        RGBAFloat = 20
+        RGBA32 = 4
     }
 
     public enum FilterMode
@@ -62,7 +57,6 @@ namespace UnityEngine
         internal string renderType = "";
 
         public bool isSupported => true;
-        public int renderQueue => queue;
 
         public static Shader Find(string name)
         {
@@ -127,7 +121,6 @@ namespace UnityEngine
         public void SetFloat(string name, float value) => floats[name] = value;
         public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0f;
         public void SetInt(string name, int value) => floats[name] = value;
-        public int GetInt(string name) => (int)GetFloat(name);
         public void SetColor(string name, Color value) => colors[name] = value;
         public void SetTexture(string name, Texture value) => textures[name] = value;
         public Texture GetTexture(string name) => textures.TryGetValue(name, out Texture t) ? t : null;
@@ -206,13 +199,9 @@ namespace UnityEngine
         {
             base.width = width;
             base.height = height;
-            format = textureFormat;
             pixels = new Color[width * height];
             for (int i = 0; i < pixels.Length; i++) pixels[i] = new Color(1f, 1f, 1f, 1f);
         }
-
-        public TextureFormat format { get; }
-        public bool isReadable => readable;
 
         private bool CheckReadable()
         {
@@ -234,30 +223,14 @@ namespace UnityEngine
 
         public void LoadRawTextureData(byte[] data)
         {
-            int size = format == TextureFormat.Alpha8 ? 1 : format == TextureFormat.RGB24 ? 3 : format == TextureFormat.RGBAFloat ? 16 : 4;
-            if (data.Length < pixels.Length * size)
+            if (data.Length < pixels.Length * 4)
             {
                 throw new UnityException("LoadRawTextureData: not enough data provided (will result in overread).");
             }
-            for (int i = 0; i < pixels.Length; i++)
-            {
-                int o = i * size;
-                switch (format)
-                {
-                    case TextureFormat.Alpha8: pixels[i] = new Color(1f, 1f, 1f, data[o] / 255f); break;
-                    case TextureFormat.RGB24: pixels[i] = new Color32(data[o], data[o + 1], data[o + 2], 255); break;
-                    case TextureFormat.ARGB32: pixels[i] = new Color32(data[o + 1], data[o + 2], data[o + 3], data[o]); break;
-                    case TextureFormat.BGRA32: pixels[i] = new Color32(data[o + 2], data[o + 1], data[o], data[o + 3]); break;
-                    case TextureFormat.RGBAFloat:
-                        pixels[i] = new Color(BitConverter.ToSingle(data, o), BitConverter.ToSingle(data, o + 4), BitConverter.ToSingle(data, o + 8), BitConverter.ToSingle(data, o + 12));
-                        break;
-                    default: pixels[i] = new Color32(data[o], data[o + 1], data[o + 2], data[o + 3]); break;
-                }
-            }
+            for (int i = 0, o = 0; i < pixels.Length; i++, o += 4) pixels[i] = new Color32(data[o], data[o + 1], data[o + 2], data[o + 3]);
         }
 
         public void Apply() => Apply(true, false);
-        public void Apply(bool updateMipmaps) => Apply(updateMipmaps, false);
 
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable)
         {

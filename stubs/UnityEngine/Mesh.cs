@@ -58,16 +58,15 @@ namespace UnityEngine
         private int[] m_Indices = new int[0];
         private List<SubMeshDescriptor> m_SubMeshes = new List<SubMeshDescriptor>();
         private VertexAttributeDescriptor[] m_Layout;
-        private bool m_Readable = true;
 
         public Bounds bounds { get; set; }
         public IndexFormat indexFormat { get; set; }
-        public bool isReadable => m_Readable;
+        public bool isReadable => true;
         public int vertexCount => m_Vertices.Length;
 
         public Vector3[] vertices
         {
-            get => Read(m_Vertices, "vertices");
+            get => Read(m_Vertices);
             set
             {
                 m_Vertices = value != null ? (Vector3[])value.Clone() : new Vector3[0];
@@ -76,16 +75,16 @@ namespace UnityEngine
             }
         }
 
-        public Vector3[] normals { get => Read(m_Normals, "normals"); set => m_Normals = Write(value, "normals"); }
-        public Vector4[] tangents { get => Read(m_Tangents, "tangents"); set => m_Tangents = Write(value, "tangents"); }
-        public Color[] colors { get => Read(m_Colors, "colors"); set => m_Colors = Write(value, "colors"); }
-        public Vector2[] uv { get => Read(m_UV, "uv"); set => m_UV = Write(value, "uv"); }
-        public Vector2[] uv2 { get => Read(m_UV2, "uv2"); set => m_UV2 = Write(value, "uv2"); }
-        public BoneWeight[] boneWeights { get => Read(m_BoneWeights, "boneWeights"); set => m_BoneWeights = Write(value, "boneWeights"); }
+        public Vector3[] normals { get => Read(m_Normals); set => m_Normals = Write(value, "normals"); }
+        public Vector4[] tangents { get => Read(m_Tangents); set => m_Tangents = Write(value, "tangents"); }
+        public Color[] colors { get => Read(m_Colors); set => m_Colors = Write(value, "colors"); }
+        public Vector2[] uv { get => Read(m_UV); set => m_UV = Write(value, "uv"); }
+        public Vector2[] uv2 { get => Read(m_UV2); set => m_UV2 = Write(value, "uv2"); }
+        public BoneWeight[] boneWeights { get => Read(m_BoneWeights); set => m_BoneWeights = Write(value, "boneWeights"); }
 
         public Color32[] colors32
         {
-            get => Array.ConvertAll(Read(m_Colors, "colors32"), c => (Color32)c);
+            get => Array.ConvertAll(Read(m_Colors), c => (Color32)c);
             set => m_Colors = Write(value == null ? null : Array.ConvertAll(value, c => (Color)c), "colors32");
         }
 
@@ -95,15 +94,7 @@ namespace UnityEngine
             set => m_Bindposes = value != null ? (Matrix4x4[])value.Clone() : new Matrix4x4[0];
         }
 
-        private T[] Read<T>(T[] data, string what)
-        {
-            if (!m_Readable)
-            {
-                Debug.LogError("Not allowed to access " + what + " on mesh '" + name + "' (isReadable is false; Read/Write must be enabled in import settings)");
-                return new T[0];
-            }
-            return data.Length == m_Vertices.Length ? (T[])data.Clone() : new T[0];
-        }
+        private T[] Read<T>(T[] data) => data.Length == m_Vertices.Length ? (T[])data.Clone() : new T[0];
 
         private T[] Write<T>(T[] value, string what)
         {
@@ -153,9 +144,7 @@ namespace UnityEngine
         }
 
         public void SetTriangles(List<int> triangles, int submesh) => SetTriangles(triangles.ToArray(), submesh);
-        public void SetTriangles(int[] triangles, int submesh) => SetTriangles(triangles, submesh, true);
-
-        public void SetTriangles(int[] triangles, int submesh, bool calculateBounds)
+        public void SetTriangles(int[] triangles, int submesh)
         {
             triangles = triangles ?? new int[0];
             foreach (int i in triangles)
@@ -178,7 +167,7 @@ namespace UnityEngine
             m_Indices = indices.ToArray();
             m_SubMeshes = subs;
             if (m_Indices.Length > 0 && Math.Max(0, Max(m_Indices)) > 65535) indexFormat = IndexFormat.UInt32;
-            if (calculateBounds) RecalculateBounds();
+            RecalculateBounds();
         }
 
         private static int Max(int[] values)
@@ -205,11 +194,6 @@ namespace UnityEngine
 
         public void MarkDynamic()
         {
-        }
-
-        public void UploadMeshData(bool markNoLongerReadable)
-        {
-            if (markNoLongerReadable) m_Readable = false;
         }
 
         public void RecalculateBounds()

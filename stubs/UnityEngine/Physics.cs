@@ -45,15 +45,13 @@ namespace UnityEngine
     {
         private static readonly HashSet<(int, int)> ignored = new HashSet<(int, int)>();
 
-        public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
+        public static Vector3 gravity => new Vector3(0f, -9.81f, 0f);
 
         private static (int, int) Key(Collider a, Collider b)
         {
             int x = a.GetInstanceID(), y = b.GetInstanceID();
             return x < y ? (x, y) : (y, x);
         }
-
-        public static void IgnoreCollision(Collider collider1, Collider collider2) => IgnoreCollision(collider1, collider2, true);
 
         public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore)
         {
@@ -70,16 +68,11 @@ namespace UnityEngine
         internal static void Reset()
         {
             ignored.Clear();
-            gravity = new Vector3(0f, -9.81f, 0f);
         }
     }
 
     public class PhysicsMaterial : Object
     {
-        public PhysicsMaterial()
-        {
-        }
-
         public PhysicsMaterial(string name)
         {
             this.name = name;
@@ -108,8 +101,6 @@ namespace UnityEngine
 
     public class SphereCollider : Collider
     {
-        public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
     }
 
     public class CapsuleCollider : Collider
@@ -136,8 +127,6 @@ namespace UnityEngine
         public CollisionDetectionMode collisionDetectionMode { get; set; }
         public RigidbodyInterpolation interpolation { get; set; }
         public Vector3 centerOfMass { get; set; }
-        public Vector3 position { get => transform.position; set => transform.position = value; }
-        public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
 
         public void WakeUp()
         {
@@ -149,7 +138,7 @@ namespace UnityEngine
 
         internal void Integrate(float dt)
         {
-            if (isKinematic || !gameObject.activeInHierarchy) return;
+            if (isKinematic) return;
             Vector3 v = linearVelocity;
             if (useGravity) v += Physics.gravity * dt;
             v *= 1f / (1f + linearDamping * dt);

@@ -61,26 +61,10 @@ namespace UnityEngine
         public Vector3 TransformVector(Vector3 vector) => localToWorldMatrix.MultiplyVector(vector);
         public Vector3 InverseTransformVector(Vector3 vector) => worldToLocalMatrix.MultiplyVector(vector);
 
-        public Transform parent
-        {
-            get => parentRef;
-            set => SetParent(value, true);
-        }
-
-        public Transform root
-        {
-            get
-            {
-                Transform t = this;
-                while (t.parentRef != null) t = t.parentRef;
-                return t;
-            }
-        }
+        public Transform parent => parentRef;
 
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
-
-        public void SetParent(Transform parent) => SetParent(parent, true);
 
         public virtual void SetParent(Transform parent, bool worldPositionStays)
         {

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's small value types: Color, Color32, Rect, Bounds, Ray.
+// Stand-in for UnityEngine's small value types: Color, Color32, Rect, Bounds.
 using System;
 using System.Globalization;
 
@@ -119,18 +119,6 @@ namespace UnityEngine
 
         public void Encapsulate(Vector3 point) => SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point));
 
-        public void Encapsulate(Bounds bounds)
-        {
-            Encapsulate(bounds.center - bounds.extents);
-            Encapsulate(bounds.center + bounds.extents);
-        }
-
-        public bool Contains(Vector3 point)
-        {
-            Vector3 lo = min, hi = max;
-            return point.x >= lo.x && point.y >= lo.y && point.z >= lo.z && point.x <= hi.x && point.y <= hi.y && point.z <= hi.z;
-        }
-
         public static bool operator ==(Bounds a, Bounds b) => a.center == b.center && a.extents == b.extents;
         public static bool operator !=(Bounds a, Bounds b) => !(a == b);
 
@@ -138,20 +126,5 @@ namespace UnityEngine
         public override bool Equals(object other) => other is Bounds b && Equals(b);
         public override int GetHashCode() => HashCode.Combine(m_Center, m_Extents);
         public override string ToString() => "Center: " + m_Center + ", Extents: " + m_Extents;
-    }
-
-    public struct Ray
-    {
-        private Vector3 m_Origin;
-        private Vector3 m_Direction;
-
-        public Ray(Vector3 origin, Vector3 direction)
-        {
-            m_Origin = origin;
-            m_Direction = direction.normalized;
-        }
-
-        public Vector3 origin { get => m_Origin; set => m_Origin = value; }
-        public Vector3 direction => m_Direction;
     }
 }

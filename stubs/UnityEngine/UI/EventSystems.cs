@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.EventSystems: the current event system, its selection, pointer data and handler interfaces.
+// Stand-in for UnityEngine.EventSystems: the current event system, pointer data and handler interfaces.
 namespace UnityEngine.EventSystems
 {
     public interface IEventSystemHandler { }
@@ -11,8 +11,7 @@ namespace UnityEngine.EventSystems
     public class EventSystem : MonoBehaviour
     {
         public static EventSystem current { get; set; }
-        public GameObject currentSelectedGameObject { get; private set; }
-        public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
+        public void SetSelectedGameObject(GameObject selected) { }
 
         protected virtual void OnEnable() { if (current == null) current = this; }
         protected virtual void OnDisable() { if (current == this) current = null; }
@@ -30,7 +29,6 @@ namespace UnityEngine.EventSystems
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
         public InputButton button { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 delta { get; set; }
         public Camera pressEventCamera { get; set; }
     }
 }

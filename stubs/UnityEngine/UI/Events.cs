@@ -13,7 +13,6 @@ namespace UnityEngine.Events
         private static readonly ConditionalWeakTable<UnityEvent, StrongBox<UnityAction>> calls = new ConditionalWeakTable<UnityEvent, StrongBox<UnityAction>>();
         private StrongBox<UnityAction> Calls => calls.GetValue(this, _ => new StrongBox<UnityAction>());
         public void AddListener(UnityAction call) { Calls.Value += call; }
-        public void RemoveListener(UnityAction call) { Calls.Value -= call; }
         public void Invoke() { Calls.Value?.Invoke(); }
     }
 
@@ -23,7 +22,6 @@ namespace UnityEngine.Events
         private static readonly ConditionalWeakTable<UnityEvent<T0>, StrongBox<UnityAction<T0>>> calls = new ConditionalWeakTable<UnityEvent<T0>, StrongBox<UnityAction<T0>>>();
         private StrongBox<UnityAction<T0>> Calls => calls.GetValue(this, _ => new StrongBox<UnityAction<T0>>());
         public void AddListener(UnityAction<T0> call) { Calls.Value += call; }
-        public void RemoveListener(UnityAction<T0> call) { Calls.Value -= call; }
         public void Invoke(T0 arg0) { Calls.Value?.Invoke(arg0); }
     }
 }

@@ -1,27 +1,18 @@
-// Stand-in for UnityEngine's immediate-mode GUI (GUI, Event, Cursor): records what OnGUI drew; the host presses buttons by label.
+// Stand-in for UnityEngine's immediate-mode GUI (GUI, Cursor): records what OnGUI drew; the host presses buttons by label.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum EventType { Repaint = 7, Layout = 8 }
-
-    public sealed class Event
-    {
-        public EventType type;
-        public static Event current { get; set; }
-    }
-
     public static class GUI
     {
         public static readonly List<string> Drawn = new List<string>();
         private static readonly List<string> pressed = new List<string>();
 
         public static void Press(string label) { pressed.Add(label); }
-        public static void BeginFrame() { Drawn.Clear(); Event.current = new Event { type = EventType.Repaint }; }
-        public static void EndFrame() { Event.current = null; }
+        public static void BeginFrame() { Drawn.Clear(); }
         public static void Reset()
         {
-            Drawn.Clear(); pressed.Clear(); Event.current = null;
+            Drawn.Clear(); pressed.Clear();
             Cursor.lockState = CursorLockMode.None; Cursor.visible = true;
         }
 

@@ -95,13 +95,13 @@ namespace UnityEngine
     {
         public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
         {
+            // Overlay canvas (no camera is ever made): the screen point is cast along +z onto the rect's plane.
             localPoint = Vector2.zero;
-            Ray ray = cam ? cam.ScreenPointToRay(screenPoint) : new Ray(new Vector3(screenPoint.x, screenPoint.y, 0f), Vector3.forward);
+            Vector3 origin = new Vector3(screenPoint.x, screenPoint.y, 0f);
             Vector3 normal = rect.rotation * Vector3.back;
-            float facing = Vector3.Dot(ray.direction, normal);
-            if (Mathf.Abs(facing) < 1e-6f) return false;
-            float distance = Vector3.Dot(rect.position - ray.origin, normal) / facing;
-            localPoint = rect.InverseTransformPoint(ray.origin + ray.direction * distance);
+            if (Mathf.Abs(normal.z) < 1e-6f) return false;
+            float distance = Vector3.Dot(rect.position - origin, normal) / normal.z;
+            localPoint = rect.InverseTransformPoint(origin + Vector3.forward * distance);
             return true;
         }
 

@@ -1,6 +1,5 @@
 // Stand-in for TextMeshPro: text components and the input field hold their data; the host types by setting text.
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
@@ -66,7 +65,6 @@ namespace TMPro
         {
             if (!isActiveAndEnabled) return;
             isFocused = true;
-            if (EventSystem.current) EventSystem.current.SetSelectedGameObject(gameObject);
         }
 
         public void DeactivateInputField(bool clearSelection = false) { isFocused = false; }

@@ -39,7 +39,6 @@ namespace UnityEngine.UI
     {
         public Graphic targetGraphic { get; set; }
         public ColorBlock colors { get; set; } = ColorBlock.defaultColorBlock;
-        public bool interactable { get; set; } = true;
     }
 
     public class Button : Selectable
