@@ -2,8 +2,6 @@
 // tombstone and take-all.
 using System.Linq;
 using System.Text.RegularExpressions;
-using HarmonyLib;
-using UnityEngine;
 using Xunit;
 
 namespace OctoPack.Tests
@@ -12,28 +10,13 @@ namespace OctoPack.Tests
     {
         const string CellKey = "OctoPack.GraveCell.v1";
 
-        static void Put(Inventory inv, string name, int x, int y)
-        {
-            GameObject prefab = ObjectDB.instance.GetItemPrefab(name);
-            ItemDrop.ItemData item = prefab.GetComponent<ItemDrop>().m_itemData.Clone();
-            item.m_dropPrefab = prefab;
-            Assert.True(inv.AddItem(item, 1, x, y));
-        }
-
-        static TombStone Die(Player player)
-        {
-            player.SetHealth(0f);
-            Host.Step();
-            return Object.FindObjectsByType<TombStone>(FindObjectsSortMode.None).SingleOrDefault();
-        }
-
         // A tier-1 pack (6 cells in row 4), the given items in the given cells; death; a respawn.
         static (TombStone grave, Player next) DieWith(params (string name, int x, int y)[] items)
         {
             Player player = Host.Start();
             Host.EquipPack(player, 1);
-            foreach (var (name, x, y) in items) Put(player.GetInventory(), name, x, y);
-            TombStone grave = Die(player);
+            foreach (var (name, x, y) in items) Host.Add(player.GetInventory(), name, 1, x, y);
+            TombStone grave = Host.Die(player);
             Player next = GameWorld.Respawn();
             Host.Step();
             return (grave, next);
@@ -94,7 +77,7 @@ namespace OctoPack.Tests
             Host.Step();
             player.SetLocalPlayer();
             Host.Step(12, 1f);
-            Die(player);
+            Host.Die(player);
             string death = Regex.Match(Host.Log, @"OctoPackPerf death=(\d+) before-death .*dead=False pack=True").Groups[1].Value;
             Assert.NotEmpty(death);
             Assert.Equal(1, Count("OctoPackPerf death=" + death + " previous-window fps="));
@@ -103,10 +86,10 @@ namespace OctoPack.Tests
 
             player = Host.Start(config: "[Diagnostics]\nDeathPerformanceReports = false\n");
             Host.Step(12, 1f);
-            Die(player);
+            Host.Die(player);
             Host.Step(20, 1f);
             Assert.DoesNotContain("OctoPackPerf", Host.Log);
-            Assert.DoesNotContain("OctoPack.PerformanceProbe", Harmony.GetAllPatchedMethods().SelectMany(m => Harmony.GetPatchInfo(m).Owners));
+            Assert.DoesNotContain("OctoPack.PerformanceProbe", Host.PatchOwners());
         }
     }
 }

@@ -27,7 +27,6 @@ namespace OctoPack.Tests
         }
 
         static ZDO Zdo(Player player) => player.GetComponent<ZNetView>().GetZDO();
-        static InventoryGrid.Element Cell(Player player, int x, int y) => InventoryGui.instance.m_playerGrid.GetElement(x, y, player.GetInventory().GetWidth());
 
         static (Vector3 low, Vector3 high) World(Component t)
         {
@@ -130,18 +129,18 @@ namespace OctoPack.Tests
             Transform panel = gui.m_player.Find("OctoPackPanel");
             Assert.True(panel.gameObject.activeInHierarchy);
             Assert.Equal("BACKPACK", panel.Find("OctoPackLabel").GetComponent<TMPro.TMP_Text>().text);
-            Assert.True(World(Cell(player, 0, 3)).low.y > World(panel).high.y);
-            Assert.InRange(World(Cell(player, 7, 4)).low.y, World(panel).low.y, World(panel).high.y);
+            Assert.True(World(Host.Cell(player, 0, 3)).low.y > World(panel).high.y);
+            Assert.InRange(World(Host.Cell(player, 7, 4)).low.y, World(panel).low.y, World(panel).high.y);
             Assert.True(World(gui.m_container).high.y <= World(panel).low.y - 11.9f);
-            Assert.StartsWith("Backpack slot", Cell(player, 3, 4).m_tooltip.m_text);
-            Assert.Equal("Locked backpack slot", Cell(player, 4, 4).m_tooltip.m_text);
-            Assert.False(Cell(player, 4, 4).gameObject.activeSelf);
+            Assert.StartsWith("Backpack slot", Host.Cell(player, 3, 4).m_tooltip.m_text);
+            Assert.Equal("Locked backpack slot", Host.Cell(player, 4, 4).m_tooltip.m_text);
+            Assert.False(Host.Cell(player, 4, 4).gameObject.activeSelf);
 
-            Vector3 panelAt = panel.position, cellAt = Cell(player, 0, 4).transform.position;
+            Vector3 panelAt = panel.position, cellAt = Host.Cell(player, 0, 4).transform.position;
             AltDrag("OctoPackPanelAltDrag", new Vector2(100f, -50f));
             Host.Step(3);
             Assert.Equal(panelAt + new Vector3(100f, -50f, 0f), panel.position);
-            Assert.Equal(cellAt + new Vector3(100f, -50f, 0f), Cell(player, 0, 4).transform.position);
+            Assert.Equal(cellAt + new Vector3(100f, -50f, 0f), Host.Cell(player, 0, 4).transform.position);
             Assert.Equal(chestTop, World(gui.m_container).high.y);
             Transform tab = gui.m_player.Find("OctoPackEquipmentTab");
             Vector3 tabAt = tab.position;
@@ -179,7 +178,7 @@ namespace OctoPack.Tests
             Assert.Null(PackEquipment.Item(player));
             Assert.Equal(4, inv.GetHeight());
             Assert.Equal(0, Zdo(player).GetInt(PackEquipment.NetworkKey));
-            Cell(player, 0, 0).m_button.onClick.Invoke();
+            Host.Cell(player, 0, 0).m_button.onClick.Invoke();
             Assert.Same(off, gui.m_dragItem);
             click.onClick.Invoke();
             Assert.Null(gui.m_dragItem);
@@ -204,7 +203,7 @@ namespace OctoPack.Tests
             Assert.Null(PackEquipment.Item(player));
             Assert.Null(inv.GetItemAt(0, 4));
             Assert.Equal(32, inv.NrOfItems());
-            ItemDrop dropped = Object.FindObjectsByType<ItemDrop>(FindObjectsSortMode.None).Single(d => PackItems.Is(d.m_itemData));
+            ItemDrop dropped = Host.DroppedPacks().Single();
             Assert.True(PackCargo.Loaded(dropped.m_itemData));
         }
     }

@@ -57,13 +57,7 @@ namespace OctoPack.Tests
         /// </summary>
         static Player Start(System.Action<Player> before, params string[] mods)
         {
-            Chainloader.Unload();
-            Engine.Reset();
-            BepInEx.Logging.Logger.Reset();
-            Paths.SetRoot(Path.Combine(Path.GetTempPath(), "octopack-tests", System.Guid.NewGuid().ToString("N")));
-            Directory.CreateDirectory(Paths.ConfigPath);
-            Application.isBatchMode = false;
-            Player player = GameWorld.Build();
+            Player player = Host.Build();
             before?.Invoke(player);
             System.Type[] plugins = mods.SelectMany(name => Assembly.Load(name).GetTypes()).Where(t => t.GetCustomAttribute<BepInPlugin>() != null).ToArray();
             bool after(System.Type t) => t.GetCustomAttributes<BepInDependency>().Any(d => d.DependencyGUID == "OctoPack");
@@ -72,14 +66,6 @@ namespace OctoPack.Tests
             foreach (System.Type t in plugins.Where(after)) Chainloader.LoadPlugin(t);
             return player;
         }
-
-        static ItemDrop.ItemData Add(Inventory inv, string name, int stack, int x, int y)
-        {
-            Assert.True(inv.AddItem(ObjectDB.instance.GetItemPrefab(name).GetComponent<ItemDrop>().m_itemData.Clone(), stack, x, y), name + " at " + x + "," + y);
-            return inv.GetItemAt(x, y);
-        }
-
-        static ItemDrop DroppedPack() => Object.FindObjectsByType<ItemDrop>(FindObjectsSortMode.None).Single(d => PackItems.Is(d.m_itemData));
 
         [Fact]
         public void WithoutOtherPlugInsTheBridgesStayNeutral()
@@ -138,26 +124,24 @@ namespace OctoPack.Tests
             Assert.Equal(5, BackpackInventory.BaseRows(player));
             Assert.Equal(6, Slots.VisibleRows);
             Assert.Equal(7, inv.GetHeight());
-            Assert.True(BackpackPlugin.IsBackpackSlot(player, Add(inv, "DeerHide", 1, 0, 5)));
-            Add(inv, "Wood", 20, 0, 0);
+            Assert.True(BackpackPlugin.IsBackpackSlot(player, Host.Add(inv, "DeerHide", 1, 0, 5)));
+            Host.Add(inv, "Wood", 20, 0, 0);
             Assert.Equal(8 * 5 + 4 - 2 + 3, inv.GetEmptySlots());
-            Add(inv, "CapeDeerHide", 1, 3, 6);
-            Add(inv, "Wishbone", 1, 4, 6);
-            Add(inv, "LeatherScraps", 1, 5, 6);
-            Add(inv, "Resin", 1, 6, 6);
+            Host.Add(inv, "CapeDeerHide", 1, 3, 6);
+            Host.Add(inv, "Wishbone", 1, 4, 6);
+            Host.Add(inv, "LeatherScraps", 1, 5, 6);
+            Host.Add(inv, "Resin", 1, 6, 6);
             Assert.Equal(8 * 5 + 4 - 2 + 1, inv.GetEmptySlots());
             // Seven items in the grave (the pack among them); the new character has five cells for them: the pack's four and one.
-            player.SetHealth(0f);
-            Host.Step();
-            TombStone grave = Object.FindObjectsByType<TombStone>(FindObjectsSortMode.None).Single();
+            TombStone grave = Host.Die(player);
             Assert.Equal(7, grave.m_container.GetInventory().NrOfItems());
             Player next = GameWorld.Respawn();
             Host.Step(20);
             Inventory fresh = next.GetInventory();
             while (fresh.AddItem("KnifeFlint", 1, 1, 0, 0L, "") != null) { }
-            ItemDrop.ItemData wishbone = Add(fresh, "Wishbone", 1, 4, 5);
+            ItemDrop.ItemData wishbone = Host.Add(fresh, "Wishbone", 1, 4, 5);
             Assert.True(grave.EasyFitInInventory(next)); // with its three empty quick slots
-            for (int x = 5; x < 8; x++) Add(fresh, "KnifeFlint", 1, x, 5);
+            for (int x = 5; x < 8; x++) Host.Add(fresh, "KnifeFlint", 1, x, 5);
             Assert.False(grave.EasyFitInInventory(next));
             fresh.RemoveItem(wishbone);
             Assert.True(grave.EasyFitInInventory(next)); // the cape and the wishbone go back to their free slots
@@ -172,9 +156,9 @@ namespace OctoPack.Tests
             Host.EquipPack(player, 0);
             Host.Step(20);
             Inventory inv = player.GetInventory();
-            ItemDrop.ItemData wood = Add(inv, "Wood", 5, 0, 0);
-            ItemDrop.ItemData hide = Add(inv, "DeerHide", 1, 1, 4);
-            ItemDrop.ItemData cape = Add(inv, "CapeDeerHide", 1, 0, 5);
+            ItemDrop.ItemData wood = Host.Add(inv, "Wood", 5, 0, 0);
+            ItemDrop.ItemData hide = Host.Add(inv, "DeerHide", 1, 1, 4);
+            ItemDrop.ItemData cape = Host.Add(inv, "CapeDeerHide", 1, 0, 5);
             Assert.Equal(2 + 4, EquipRows.UsedVisible(inv));
             EquipRows.SetTalentRows(player, 2);
             Assert.Equal(6, BackpackInventory.BaseRows(player));
@@ -195,12 +179,12 @@ namespace OctoPack.Tests
             Player player = Start(null, "OctoPack_addon_Lantern");
             Host.EquipPack(player, 0);
             Inventory inv = player.GetInventory();
-            ItemDrop.ItemData lantern = Add(inv, "Torch", 1, 2, 1);
+            ItemDrop.ItemData lantern = Host.Add(inv, "Torch", 1, 2, 1);
             lantern.m_customData[Lantern.ItemKey] = "1";
             lantern.m_customData[Lantern.EquippedKey] = "1";
             Host.Step(60);
             Host.Press(KeyCode.R, KeyCode.LeftShift);
-            ItemDrop drop = DroppedPack();
+            ItemDrop drop = Host.DroppedPacks().Single();
             Assert.False(inv.ContainsItem(lantern));
             ItemDrop.ItemData carried = PackCargo.Open(drop.m_itemData).GetAllItems().Single();
             Assert.Equal("2:1", carried.m_customData[PackCargo.Home]);
@@ -219,13 +203,13 @@ namespace OctoPack.Tests
         {
             Player player = Start(null, "OctoPack.Quiver");
             Host.EquipPack(player, 0);
-            ItemDrop.ItemData quiver = Add(player.GetInventory(), "LeatherScraps", 1, 1, 4);
+            ItemDrop.ItemData quiver = Host.Add(player.GetInventory(), "LeatherScraps", 1, 1, 4);
             quiver.m_customData[QuiverItems.Key] = "";
             quiver.m_customData[QuiverItems.SelectedKey] = "1";
             QuiverItems.For(quiver).Inventory.AddItem("Wood", 20, 1, 0, 0L, "");
             Host.Press(KeyCode.R, KeyCode.LeftShift);
             Host.Step(2);
-            var arrows = BackpackPlugin.GetWorldPackRoot(DroppedPack()).GetComponentInChildren<OctoPack.Quiver.StoredArrowVisuals>();
+            var arrows = BackpackPlugin.GetWorldPackRoot(Host.DroppedPacks().Single()).GetComponentInChildren<OctoPack.Quiver.StoredArrowVisuals>();
             Assert.Equal("OctoPack_WorldQuiver", arrows.transform.parent.name);
             Assert.Equal(20, arrows.inventory.CountItems("$item_wood"));
             Assert.Equal(12, arrows.arrows.Count);

@@ -10,13 +10,6 @@ namespace OctoPack.Tests
 {
     public class PackCraftingTests
     {
-        static InventoryGui OpenWorkbench(Player player)
-        {
-            player.SetCraftingStation(Object.Instantiate(ZNetScene.instance.GetPrefab("piece_workbench")).GetComponent<CraftingStation>());
-            InventoryGui.instance.Show(null);
-            return InventoryGui.instance;
-        }
-
         static void Craft(InventoryGui gui, string recipe)
         {
             int index = gui.m_availableRecipes.FindIndex(r => r.name == recipe);
@@ -38,9 +31,7 @@ namespace OctoPack.Tests
             return player;
         }
 
-        static Transform Find(Transform root, string name) => root.GetComponentsInChildren<Transform>(true).First(t => t.name == name);
-
-        static int Shown(Player player) => Enumerable.Range(0, 7).Sum(i => Find(BackpackPlugin.GetPackRoot(player), "OctoPack_" + BossProgress.Prefabs[i] + "_Keepsake").gameObject.activeSelf ? 1 << i : 0);
+        static int Shown(Player player) => Enumerable.Range(0, 7).Sum(i => Host.Find(BackpackPlugin.GetPackRoot(player), "OctoPack_" + BossProgress.Prefabs[i] + "_Keepsake").gameObject.activeSelf ? 1 << i : 0);
 
         [Fact]
         public void EightPackRecipesStandAtTheWorkbench()
@@ -66,7 +57,7 @@ namespace OctoPack.Tests
             Player player = Host.Start();
             Give(player, "DeerHide", 10); Give(player, "LeatherScraps", 10); Give(player, "BoneFragments", 4); Give(player, "Resin", 2);
             Host.Step(130);
-            Craft(OpenWorkbench(player), "Recipe_OctoPack_Traveller");
+            Craft(Host.OpenWorkbench(player), "Recipe_OctoPack_Traveller");
             ItemDrop.ItemData pack = Assert.Single(player.GetInventory().GetAllItems());
             Assert.Equal(0, PackItems.Tier(pack));
             Assert.False(pack.m_customData.ContainsKey("OctoPack.Template"));
@@ -84,7 +75,7 @@ namespace OctoPack.Tests
             ItemDrop.ItemData pack = Host.EquipPack(player, 0);
             Give(player, "HardAntler", 2); Give(player, "DeerHide", 3);
             Host.Step(130);
-            InventoryGui gui = OpenWorkbench(player);
+            InventoryGui gui = Host.OpenWorkbench(player);
             Assert.DoesNotContain("Recipe_OctoPack_Eikthyr", gui.m_availableRecipes.Select(r => r.name));
             // A character who knows the recipe still needs the defeat of its boss.
             player.m_knownRecipes.Add("OctoPack — Eikthyr");
@@ -141,8 +132,8 @@ namespace OctoPack.Tests
         {
             Player player = Wearing(3, 0, 1, 2);
             Transform root = BackpackPlugin.GetPackRoot(player);
-            Transform bottle = Find(root, "OctoPack_Bonemass_Keepsake");
-            Mesh liquid = Find(root, "OctoPack_BonemassLiquid").GetComponent<MeshFilter>().sharedMesh;
+            Transform bottle = Host.Find(root, "OctoPack_Bonemass_Keepsake");
+            Mesh liquid = Host.Find(root, "OctoPack_BonemassLiquid").GetComponent<MeshFilter>().sharedMesh;
             float size = liquid.bounds.size.magnitude;
             Vector3[] flat = liquid.vertices;
             float Hang() => Vector3.Angle(bottle.rotation * Vector3.down, Vector3.down);
@@ -172,10 +163,10 @@ namespace OctoPack.Tests
             Player player = Wearing(7, 0, 2);
             Host.Press(KeyCode.R, KeyCode.LeftShift);
             Host.Step(40);
-            ItemDrop drop = Object.FindObjectsByType<ItemDrop>(FindObjectsSortMode.None).Single(d => PackItems.Is(d.m_itemData));
+            ItemDrop drop = Host.DroppedPacks().Single();
             Transform root = BackpackPlugin.GetWorldPackRoot(drop);
             Assert.NotNull(root);
-            int shown = Enumerable.Range(0, 7).Sum(i => Find(root, "OctoPack_WorldKeepsake_" + i).gameObject.activeSelf ? 1 << i : 0);
+            int shown = Enumerable.Range(0, 7).Sum(i => Host.Find(root, "OctoPack_WorldKeepsake_" + i).gameObject.activeSelf ? 1 << i : 0);
             Assert.Equal(0b101, shown);
         }
 

@@ -7,25 +7,15 @@ namespace OctoPack.Tests
 {
     public class PortablePackTests
     {
-        static ItemDrop.ItemData Add(Inventory inv, string name, int stack, int x, int y)
-        {
-            ItemDrop.ItemData item = ObjectDB.instance.GetItemPrefab(name).GetComponent<ItemDrop>().m_itemData.Clone();
-            item.m_stack = stack;
-            Assert.True(inv.AddItem(item, stack, x, y));
-            return inv.GetItemAt(x, y);
-        }
-
-        static ItemDrop[] Packs() => Object.FindObjectsByType<ItemDrop>(FindObjectsSortMode.None).Where(d => PackItems.Is(d.m_itemData)).ToArray();
-
         static string Cargo(ItemDrop.ItemData pack) => string.Join(",", PackCargo.Open(pack).GetAllItems().Select(i => i.m_shared.m_name + "x" + i.m_stack + "@" + i.m_gridPos));
 
         /// <summary>A worn tier-1 pack with 10 Wood in its first backpack row (cell 2,4), dropped with Shift+R.</summary>
         static ItemDrop DropLoadedPack(Player player)
         {
             Host.EquipPack(player, 1);
-            Add(player.GetInventory(), "Wood", 10, 2, 4);
+            Host.Add(player.GetInventory(), "Wood", 10, 2, 4);
             Host.Press(KeyCode.R, KeyCode.LeftShift);
-            return Packs().Single();
+            return Host.DroppedPacks().Single();
         }
 
         [Fact]
@@ -34,14 +24,14 @@ namespace OctoPack.Tests
             Player player = Host.Start();
             Host.EquipPack(player, 1);
             Inventory inv = player.GetInventory();
-            ItemDrop.ItemData resin = Add(inv, "Resin", 5, 0, 0);
-            Add(inv, "Wood", 10, 2, 4);
+            ItemDrop.ItemData resin = Host.Add(inv, "Resin", 5, 0, 0);
+            Host.Add(inv, "Wood", 10, 2, 4);
             InventoryGui.instance.Show(null);
             Host.Press(KeyCode.R, KeyCode.LeftShift);
-            Assert.Empty(Packs());
+            Assert.Empty(Host.DroppedPacks());
             InventoryGui.instance.Hide();
             Host.Press(KeyCode.R, KeyCode.LeftShift);
-            ItemDrop drop = Packs().Single();
+            ItemDrop drop = Host.DroppedPacks().Single();
             Assert.Null(BackpackPlugin.GetEquippedPack(player));
             Assert.Equal(new[] { resin }, inv.GetAllItems());
             Assert.Equal("$item_woodx10@(2, 0)", Cargo(drop.m_itemData));
@@ -145,7 +135,7 @@ namespace OctoPack.Tests
         {
             Player player = Host.Start();
             Host.EquipPack(player, 1);
-            Add(player.GetInventory(), "Wood", 10, 2, 4);
+            Host.Add(player.GetInventory(), "Wood", 10, 2, 4);
             ArmorStand stand = Stand(new Vector3(0f, 0f, 2f));
             Switch trigger = stand.GetComponentInChildren<Switch>();
             Assert.Contains("Hang backpack (contents stay inside)", trigger.GetHoverText());
@@ -160,14 +150,13 @@ namespace OctoPack.Tests
             Assert.Contains("Remove backpack", trigger.GetHoverText());
             Assert.True(ShiftUse(trigger, player));
             Assert.Null(Held(stand));
-            ItemDrop drop = Packs().Single();
+            ItemDrop drop = Host.DroppedPacks().Single();
             Assert.Equal("$item_woodx10@(2, 0)", Cargo(drop.m_itemData));
             Assert.True((drop.transform.position - new Vector3(0f, 0.15f, 2.8f)).magnitude < 0.1f);
             Host.Step(40);
             Assert.False(shown);
             Assert.DoesNotContain("backpack", trigger.GetHoverText());
-            ItemDrop.ItemData spare = player.GetInventory().AddItem("BeltStrength", 1, 1, 0, 0L, "");
-            PackItems.Mark(spare, 0);
+            ItemDrop.ItemData spare = Host.AddPack(player, 0);
             Assert.True(trigger.UseItem(player, spare));
             Assert.Empty(player.GetInventory().GetAllItems());
             Assert.Equal(0, PackItems.Tier(Held(stand)));
@@ -179,19 +168,18 @@ namespace OctoPack.Tests
             Player player = Host.Start();
             Host.EquipPack(player, 1);
             Inventory inv = player.GetInventory();
-            Add(inv, "Wood", 10, 2, 4);
+            Host.Add(inv, "Wood", 10, 2, 4);
             ArmorStand stand = Stand(new Vector3(0f, 0f, 2f));
             Switch trigger = stand.GetComponentInChildren<Switch>();
             Assert.True(ShiftUse(trigger, player));
-            ItemDrop.ItemData spare = inv.AddItem("BeltStrength", 1, 1, 0, 0L, "");
-            PackItems.Mark(spare, 0);
+            ItemDrop.ItemData spare = Host.AddPack(player, 0);
             Assert.True(trigger.UseItem(player, spare));
             Assert.Contains("This armor stand already holds a backpack.", Host.Messages);
             Assert.Contains(spare, inv.GetAllItems());
             stand.GetComponent<WearNTear>().Remove();
             Host.Step();
             Assert.False(stand);
-            ItemDrop drop = Packs().Single();
+            ItemDrop drop = Host.DroppedPacks().Single();
             Assert.Equal(1, PackItems.Tier(drop.m_itemData));
             Assert.Equal("$item_woodx10@(2, 0)", Cargo(drop.m_itemData));
         }
@@ -201,7 +189,7 @@ namespace OctoPack.Tests
             Player player = Host.Start();
             ItemDrop.ItemData worn = Host.EquipPack(player, 1);
             Inventory inv = player.GetInventory();
-            ItemDrop.ItemData resin = Add(inv, "Resin", 5, 0, 0), wood = Add(inv, "Wood", 10, 2, 4);
+            ItemDrop.ItemData resin = Host.Add(inv, "Resin", 5, 0, 0), wood = Host.Add(inv, "Wood", 10, 2, 4);
             Host.Step(3);
             Assert.Equal(worn, BackpackPlugin.GetEquippedPack(player));
             Transform root = BackpackPlugin.GetPackRoot(player);
@@ -219,7 +207,7 @@ namespace OctoPack.Tests
             BackpackPlugin.RegisterPortableVisuals(early, (r, pack, contents, commit) => refreshed.Add("early " + r.name + " " + PackItems.Tier(pack) + " " + contents.GetItemAt(2, 0).m_stack + " " + (commit != null)), r => released.Add("early " + r.name));
             Host.Press(KeyCode.R, KeyCode.LeftShift);
             Host.Step(3);
-            ItemDrop drop = Packs().Single();
+            ItemDrop drop = Host.DroppedPacks().Single();
             Transform world = BackpackPlugin.GetWorldPackRoot(drop);
             Assert.Equal("OctoPack_PortableVisual", world.name);
             Assert.Equal(drop.transform, world.parent);

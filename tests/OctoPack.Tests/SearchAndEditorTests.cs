@@ -14,9 +14,7 @@ namespace OctoPack.Tests
         {
             Player player = Host.Start(config: config);
             player.GetInventory().AddItem("Wood", 10, 1, 0, 0L, "");
-            GameObject bench = Object.Instantiate(ZNetScene.instance.GetPrefab("piece_workbench"));
-            player.SetCraftingStation(bench.GetComponent<CraftingStation>());
-            InventoryGui.instance.Show(null);
+            Host.OpenWorkbench(player);
             Host.Step(2);
             return player;
         }
@@ -93,10 +91,7 @@ namespace OctoPack.Tests
             Assert.False(GearMountEditor.Open);
 
             Host.EquipPack(player, 0);
-            ItemDrop.ItemData sword = player.GetInventory().AddItem("SwordIron", 1, 1, 0, 0L, "");
-            player.EquipItem(sword);
-            player.HideHandItems();
-            Host.Step(3);
+            Host.Stow(player, "SwordIron");
             Host.Press(KeyCode.F7);
             Assert.True(GearMountEditor.Open);
             Assert.False(player.TakeInput());

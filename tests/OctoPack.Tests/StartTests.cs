@@ -1,14 +1,10 @@
 using System.IO;
-using System.Linq;
-using HarmonyLib;
 using Xunit;
 
 namespace OctoPack.Tests
 {
     public class StartTests
     {
-        static string[] Owners() => Harmony.GetAllPatchedMethods().SelectMany(m => Harmony.GetPatchInfo(m).Owners).Distinct().ToArray();
-
         [Fact]
         public void AwakeBindsTheConfigAndInstallsEveryPatchSet()
         {
@@ -18,7 +14,7 @@ namespace OctoPack.Tests
             Assert.Contains("Inventory hooks ready", Host.Log);
             Assert.DoesNotContain("failed", Host.Log);
             Assert.DoesNotContain("[Error", Host.Log);
-            string[] owners = Owners();
+            string[] owners = Host.PatchOwners();
             foreach (string id in new[] { "OctoPack", "OctoPack.Inventory", "OctoPack.SwampKey", "OctoPack.CraftingSearch", "OctoPack.PortableData", "OctoPack.MountEditor", "OctoPack.PerformanceProbe" })
                 Assert.Contains(id, owners);
             string cfg = File.ReadAllText(Host.ConfigFile);
@@ -38,7 +34,7 @@ namespace OctoPack.Tests
             Host.Step(3);
             Assert.Contains("Portable pack persistence ready", Host.Log);
             Assert.DoesNotContain("Client backpack hooks ready", Host.Log);
-            Assert.Equal(new[] { "OctoPack.PortableData" }, Owners());
+            Assert.Equal(new[] { "OctoPack.PortableData" }, Host.PatchOwners());
         }
 
         [Fact]
@@ -46,7 +42,7 @@ namespace OctoPack.Tests
         {
             Host.Start();
             BepInEx.Bootstrap.Chainloader.Unload();
-            Assert.Empty(Owners());
+            Assert.Empty(Host.PatchOwners());
         }
     }
 }

@@ -30,15 +30,14 @@ namespace OctoPack.Tests
         {
             foreach (KeyCode k in held) Input.SetKey(k, true);
             Host.Step();
-            InventoryGui gui = InventoryGui.instance;
-            gui.m_playerGrid.GetElement(item.m_gridPos.x, item.m_gridPos.y, player.GetInventory().GetWidth()).m_button.onClick.Invoke();
+            Host.Cell(player, item.m_gridPos.x, item.m_gridPos.y).m_button.onClick.Invoke();
             foreach (KeyCode k in held) Input.SetKey(k, false);
             Host.Step();
         }
 
         // The tooltip text of the inventory cell that holds a key, as the grid set it this frame.
         static string Tooltip(Player player)
-            => InventoryGui.instance.m_playerGrid.GetElement(Key(player).m_gridPos.x, Key(player).m_gridPos.y, player.GetInventory().GetWidth()).m_tooltip.m_text;
+            => Host.Cell(player, Key(player).m_gridPos.x, Key(player).m_gridPos.y).m_tooltip.m_text;
 
         static Door CryptDoor()
         {
@@ -136,7 +135,7 @@ namespace OctoPack.Tests
 
         static bool KeychainShown(Player p)
         {
-            Transform chain = p.GetComponentsInChildren<Transform>(true).FirstOrDefault(t => t.name == "OctoPack_SwampKeychain");
+            Transform chain = Host.Find(p.transform, "OctoPack_SwampKeychain");
             return chain && chain.gameObject.activeInHierarchy;
         }
 

@@ -17,16 +17,6 @@ namespace OctoPack.Tests
             return player;
         }
 
-        // Takes the items in hand, then the game's Hide key stows them on the back.
-        static void Stow(Player player, params string[] prefabs)
-        {
-            foreach (string prefab in prefabs) player.EquipItem(player.GetInventory().AddItem(prefab, 1, 1, 0, 0L, ""));
-            Host.Press(KeyCode.R);
-            Host.Step(2);
-        }
-
-        static Transform Find(Transform root, string name) => root.GetComponentsInChildren<Transform>(true).FirstOrDefault(t => t.name == name);
-
         static string Section(string name) => Regex.Match(File.ReadAllText(Host.ConfigFile), @"^\[" + Regex.Escape(name) + @"\]\r?\n(?:(?!\[).*\r?\n?)*", RegexOptions.Multiline).Value;
 
         static string Json(Vector3 v) => System.FormattableString.Invariant($"{{\"x\":{v.x},\"y\":{v.y},\"z\":{v.z}}}");
@@ -71,7 +61,7 @@ namespace OctoPack.Tests
         {
             Player player = Worn();
             Transform root = BackpackPlugin.GetPackRoot(player);
-            Transform spring = Find(root, "BackpackSpring"), roll = Find(root, "BedrollSwing");
+            Transform spring = Host.Find(root, "BackpackSpring"), roll = Host.Find(root, "BedrollSwing");
             Vector3 springRest = spring.localPosition;
             Quaternion rollRest = roll.localRotation;
             float bounce = 0f, swing = 0f;
@@ -119,7 +109,7 @@ namespace OctoPack.Tests
             Player player = Worn();
             Player remote = GameWorld.SpawnPlayer("R", false);
             remote.m_nview.GetZDO().Set(PackEquipment.NetworkKey, 1);
-            Stow(player, "SwordIron", "ShieldWood");
+            Host.Stow(player, "SwordIron", "ShieldWood");
             VisEquipment vis = player.m_visEquipment;
             Transform sword = vis.m_rightBackItemInstance.transform, shield = vis.m_leftBackItemInstance.transform;
             Transform root = BackpackPlugin.GetPackRoot(player);
@@ -155,7 +145,7 @@ namespace OctoPack.Tests
         public void StowedWeaponAndShieldsMoveOntoThePackAtTheirPlacementAndSway()
         {
             Player player = Worn("[Placement]\nExtraBucklerPrefabs = ShieldBanded\n");
-            Stow(player, "SwordIron", "ShieldWood");
+            Host.Stow(player, "SwordIron", "ShieldWood");
             VisEquipment vis = player.m_visEquipment;
             Transform root = BackpackPlugin.GetPackRoot(player);
             Transform sword = vis.m_rightBackItemInstance.transform, shield = vis.m_leftBackItemInstance.transform;
@@ -179,11 +169,11 @@ namespace OctoPack.Tests
             Assert.True(sway > 1f, "sword sway " + sway);
 
             Host.Press(KeyCode.R);
-            Stow(player, "ShieldBronzeBuckler");
+            Host.Stow(player, "ShieldBronzeBuckler");
             Assert.Equal("OctoPack_Buckler_Sway", vis.m_leftBackItemInstance.transform.parent.name);
             Assert.True(Center(vis.m_leftBackItemInstance.transform, root).x < 0f, "buckler on the pack's left side");
             Host.Press(KeyCode.R);
-            Stow(player, "ShieldBanded");
+            Host.Stow(player, "ShieldBanded");
             Assert.Equal("OctoPack_Buckler_Sway", vis.m_leftBackItemInstance.transform.parent.name);
         }
 
@@ -191,7 +181,7 @@ namespace OctoPack.Tests
         public void PackClippingCorrectionKeepsASwayingShieldOutOfThePack()
         {
             Player player = Worn("[GearGroup.Shields]\nSwayDegrees = 8\n");
-            Stow(player, "ShieldWood");
+            Host.Stow(player, "ShieldWood");
             Transform root = BackpackPlugin.GetPackRoot(player);
             Transform shield = player.m_visEquipment.m_leftBackItemInstance.transform;
             float Deepest()
@@ -228,7 +218,7 @@ namespace OctoPack.Tests
             Player player = Worn();
             foreach (string prefab in new[] { "AxeBerzerkr", "KnifeSkollAndHati" })
             {
-                Stow(player, prefab);
+                Host.Stow(player, prefab);
                 Transform source = player.m_visEquipment.m_rightBackItemInstance.transform;
                 Transform root = BackpackPlugin.GetPackRoot(player);
                 var mounts = BackpackRig.EditableMounts(player);
@@ -267,7 +257,7 @@ namespace OctoPack.Tests
         public void ReloadKeyAppliesAnEditedGearItemOffsetToTheMountedItemLive()
         {
             Player player = Worn("[General]\nEnableConfigReload = false\n");
-            Stow(player, "SwordIron");
+            Host.Stow(player, "SwordIron");
             GearMount mount = BackpackRig.EditableMounts(player).Single();
             Transform pivot = mount.Item.parent;
             Vector3 before = pivot.localPosition;
