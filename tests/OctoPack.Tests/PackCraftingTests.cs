@@ -214,9 +214,15 @@ namespace OctoPack.Tests
             Assert.Single(BepInEx.Logging.Logger.Lines, l => l.Contains(warning));
             Assert.DoesNotContain(worn.GetComponentsInChildren<Component>(true), c => c.GetType().Namespace == "MagicaCloth2");
 
-            Component cloth = worn.AddComponent(clothType);
+            // A cloth cape has the cloth on its prefab: the worn copy gets its own collider list.
+            Component prefabCloth = ObjectDB.instance.GetItemPrefab("CapeDeerHide").transform.Find("attach/model").gameObject.AddComponent(clothType);
+            player.UnequipItem(cape);
+            Host.Step();
+            player.UseItem(player.GetInventory(), cape, true);
             Host.Step(40);
+            Component cloth = player.m_visEquipment.m_shoulderItemInstances.Single().transform.Find("model").GetComponent(clothType);
             Assert.Contains("Magica cape collision shapes attached to pack, animated bedroll and stowed gear.", Host.Log);
+            Assert.Empty(Colliders(prefabCloth));
             Component[] capsules = Colliders(cloth).Cast<Component>().ToArray();
             Assert.Contains(capsules, c => c.name.StartsWith("OctoPack_CapeContact_Pack_"));
             Assert.Contains(capsules, c => c.name.StartsWith("OctoPack_CapeContact_Bedroll_"));

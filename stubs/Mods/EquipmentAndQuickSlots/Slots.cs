@@ -1,4 +1,4 @@
-// Stand-in for the equipment-and-quick-slots plug-in: its extra rows, a row of 5 equipment and 3 quick slots below the visible rows, and each item's slot kept at death.
+// Stand-in for the equipment-and-quick-slots plug-in: its extra rows, a row of 5 equipment and 3 quick slots below the visible rows, each item's slot kept at save and at death, and its rows set while a character loads.
 using System.Collections.Generic;
 using BepInEx;
 using HarmonyLib;
@@ -14,7 +14,10 @@ namespace EquipmentAndQuickSlots
 
         public void Awake()
         {
-            new Harmony(Guid).Patch(AccessTools.Method(typeof(Player), "OnDeath"), new HarmonyMethod(typeof(Slots), nameof(Slots.SaveSlots)));
+            Harmony harmony = new Harmony(Guid);
+            harmony.Patch(AccessTools.Method(typeof(Player), "OnDeath"), new HarmonyMethod(typeof(Slots), nameof(Slots.SaveSlots)));
+            harmony.Patch(AccessTools.Method(typeof(Player), "Save"), new HarmonyMethod(typeof(Slots), nameof(Slots.SaveSlots)));
+            harmony.Patch(AccessTools.Method(typeof(Player), "Load"), postfix: new HarmonyMethod(typeof(Slots), nameof(Slots.LoadRows)));
         }
     }
 
@@ -44,6 +47,12 @@ namespace EquipmentAndQuickSlots
             if (CurrentPlayer) CurrentPlayer.GetInventory().m_height = FullHeight;
         }
 
+        // Postfix of Player.Load: the loaded character starts at this plug-in's own row count, its items still at their saved cells.
+        public static void LoadRows(Player __instance)
+        {
+            if (__instance == CurrentPlayer) SetBaseRowsForLoad(PrefabRows);
+        }
+
         public static void SetBaseRows(int rows)
         {
             Player player = CurrentPlayer;
@@ -71,7 +80,7 @@ namespace EquipmentAndQuickSlots
 
         public static bool WouldFitEquipmentSlot(Slot slot, ItemDrop.ItemData item) => slot.IsEquipmentSlot && slot.ItemFits(item);
 
-        // Prefix of Player.OnDeath: each slotted item remembers its slot, so the grave can give it back.
+        // Prefix of Player.Save and Player.OnDeath: each slotted item remembers its slot, so a load and the grave can give it back.
         public static void SaveSlots(Player __instance)
         {
             foreach (ItemDrop.ItemData item in __instance.GetInventory().GetAllItems())

@@ -16,6 +16,7 @@ namespace MagicaCloth2
         }
     }
 
+    [System.Serializable]
     public class ClothSerializeData
     {
         public ColliderCollisionConstraint.SerializeData colliderCollisionConstraint = new ColliderCollisionConstraint.SerializeData();
@@ -23,6 +24,7 @@ namespace MagicaCloth2
 
     public class ColliderCollisionConstraint
     {
+        [System.Serializable]
         public class SerializeData
         {
             public List<ColliderComponent> colliderList = new List<ColliderComponent>();
