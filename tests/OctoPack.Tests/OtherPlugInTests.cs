@@ -133,11 +133,12 @@ namespace OctoPack.Tests
             Host.Add(inv, "Resin", 1, 6, 6);
             Assert.Equal(8 * 5 + 4 - 2 + 1, inv.GetEmptySlots());
             // A save and load keeps every item in its cell: its load resize is rewritten to cover the backpack contents.
-            string[] cells = inv.GetAllItems().Select(i => i.m_shared.m_name + i.m_gridPos).OrderBy(c => c).ToArray();
+            static string[] Cells(Inventory items) => items.GetAllItems().Select(i => i.m_shared.m_name + i.m_gridPos).OrderBy(c => c).ToArray();
+            string[] cells = Cells(inv);
             player = GameWorld.Respawn();
             Host.Step(20);
             inv = player.GetInventory();
-            Assert.Equal(cells, inv.GetAllItems().Select(i => i.m_shared.m_name + i.m_gridPos).OrderBy(c => c));
+            Assert.Equal(cells, Cells(inv));
             Assert.Equal(5, BackpackInventory.BaseRows(player));
             Assert.Equal(6, Slots.VisibleRows);
             Assert.Equal(7, inv.GetHeight());
