@@ -94,6 +94,7 @@ public class ZNetView : MonoBehaviour
         if (IsValid()) m_zdo.SetOwner(ZNet.GetUID());
     }
 
+    public void Register(string name, Action<long> f) => m_functions[name] = f;
     public void Register<T, U>(string name, Action<long, T, U> f) => m_functions[name] = f;
 
     public void InvokeRPC(string method, params object[] parameters)

@@ -139,6 +139,7 @@ namespace OctoPack.Tests
             ArmorStand stand = Stand(new Vector3(0f, 0f, 2f));
             Switch trigger = stand.GetComponentInChildren<Switch>();
             Assert.Contains("Hang backpack (contents stay inside)", trigger.GetHoverText());
+            stand.GetComponent<ZNetView>().GetZDO().SetOwner(2L);
             Assert.True(ShiftUse(trigger, player));
             Assert.Contains("Backpack hung on armor stand.", Host.Messages);
             Assert.Null(BackpackPlugin.GetEquippedPack(player));

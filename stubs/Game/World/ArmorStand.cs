@@ -1,4 +1,4 @@
-// Stand-in for the game's armor stand, its use switches and the building piece's destruction (WearNTear).
+// Stand-in for the game's armor stand (its use switches and its ownership request) and the building piece's destruction (WearNTear).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -35,6 +35,7 @@ public class ArmorStand : MonoBehaviour
         m_nview = GetComponent<ZNetView>();
         m_visEquipment = GetComponentInChildren<VisEquipment>();
         GetComponent<WearNTear>().m_onDestroyed += OnDestroyed;
+        m_nview.Register("RPC_RequestOwn", (long sender) => m_nview.GetZDO().SetOwner(sender));
         foreach (ArmorStandSlot slot in m_slots)
         {
             slot.m_switch.m_onUse = UseItem;
