@@ -618,7 +618,7 @@ internal static class BackpackInventory
     }
     /// <summary>
     /// Hides locked empty cells, marks only unlocked cells as drop targets, and sets tooltips on
-    /// empty backpack cells.
+    /// empty backpack cells and on locked cells that still hold an item.
     /// </summary>
     private static void Grid(InventoryGrid __instance)
     {
@@ -642,7 +642,7 @@ internal static class BackpackInventory
                 object button = AccessTools.Field(et, "m_button").GetValue(el); button.GetType().GetProperty("targetGraphic").GetValue(button, null);
                 AccessTools.Field(et, "m_canBeDroppedOn").SetValue(el, usable);
                 object tip = AccessTools.Field(et, "m_tooltip").GetValue(el);
-                if (tip != null && !occupied)
+                if (tip != null && (!occupied || !usable))
                 {
                     AccessTools.Field(tip.GetType(), "m_topic")?.SetValue(tip, "Backpack");
                     AccessTools.Field(tip.GetType(), "m_text")?.SetValue(tip, usable ? "Backpack slot — 4 base; first upgrade +2, later upgrades +3" : occupied ? "Recovery slot — remove this item to close the disabled slot" : "Locked backpack slot");

@@ -49,11 +49,15 @@ namespace OctoPack
                 Mathf.Abs(strength - e.Last) < 0.00001f) { return; }
             e.Applied = true; e.LastEnabled = enabled; e.Last = strength;
 
-            // Turning off clears _BumpMap instead of restoring the captured native texture.
+            // Turning off restores the native map, scale and offset captured at registration; a
+            // generated map that came with a cloned material is not its own and is cleared.
             if (!enabled || strength <= 0f)
             {
-                material.DisableKeyword("_NORMALMAP");
-                material.SetTexture("_BumpMap", null);
+                var own = e.Native && !maps.ContainsValue(e.Native as Texture2D);
+                if (own) material.EnableKeyword("_NORMALMAP"); else material.DisableKeyword("_NORMALMAP");
+                material.SetTexture("_BumpMap", own ? e.Native : null);
+                material.SetTextureScale("_BumpMap", e.NativeScale);
+                material.SetTextureOffset("_BumpMap", e.NativeOffset);
                 return;
             }
 

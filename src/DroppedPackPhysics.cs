@@ -25,6 +25,8 @@ namespace OctoPack
         private BoxCollider bag;
         private CapsuleCollider bedroll;
         private PhysicsMaterial surface;
+        private Floating floating;
+        private Collider floatingCollider;
         private string contacts;
         private readonly List<Collider> hidden = new List<Collider>();
         private readonly List<Collider> attachments = new List<Collider>();
@@ -131,10 +133,10 @@ namespace OctoPack
                 sync.m_syncRotation = true;
                 sync.m_syncBodyVelocity = true;
             }
-            var floating = drop.GetComponent<Floating>();
+            floating = drop.GetComponent<Floating>();
             // Floating is pointed at the bag box so buoyancy reads the visible shape instead of
-            // the disabled original collider.
-            if ((bool)floating) AccessTools.Field(typeof(Floating), "m_collider")?.SetValue(floating, bag);
+            // the disabled original collider, which Cleanup gives back.
+            if ((bool)floating) { floatingCollider = AccessTools.Field(typeof(Floating), "m_collider")?.GetValue(floating) as Collider; AccessTools.Field(typeof(Floating), "m_collider")?.SetValue(floating, bag); }
             var zdo = drop.GetComponent<ZNetView>();
             if ((bool)zdo) zdo.Register<string, string>(ContactRpc, RPCContacts);
             if ((bool)zdo && zdo.IsValid() && !zdo.IsOwner())
@@ -312,6 +314,7 @@ namespace OctoPack
             if ((bool)bedroll) { bedroll.enabled = false; UnityEngine.Object.Destroy(bedroll); }
             foreach (var collider in hidden) if ((bool)collider) collider.enabled = true;
             hidden.Clear();
+            if ((bool)floating) AccessTools.Field(typeof(Floating), "m_collider")?.SetValue(floating, floatingCollider);
             if ((bool)shapes) { shapes.gameObject.SetActive(false); UnityEngine.Object.Destroy(shapes.gameObject); shapes = null; }
             if ((bool)surface) UnityEngine.Object.Destroy(surface);
         }

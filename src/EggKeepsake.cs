@@ -84,8 +84,11 @@ namespace OctoPack
             {
                 var source = triangles[i];
                 // The texture is an 8 by 8 tile atlas. Tiles 13, 14 and 19
-                // form the shell; every other tile belongs to the frame.
-                var tile = (int)(uv[source].x * 8f) + (int)(uv[source].y * 8f) * 8;
+                // form the shell; every other tile belongs to the frame. The tile under the
+                // triangle's centre decides for all three corners.
+                var corner = i - i % 3;
+                var centre = (uv[triangles[corner]] + uv[triangles[corner + 1]] + uv[triangles[corner + 2]]) / 3f;
+                var tile = (int)(centre.x * 8f) + (int)(centre.y * 8f) * 8;
                 var inShellTiles = tile == 13 || tile == 14 || tile == 19;
                 if (inShellTiles == shell)
                 {

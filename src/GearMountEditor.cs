@@ -260,7 +260,7 @@ namespace OctoPack
                 // The first shared mesh material on the rig serves as a fallback when the built-in
                 // colored shader is unavailable.
                 foreach (var r in root.GetComponentsInChildren<MeshRenderer>(true)) if (r.sharedMaterial) { source = r.sharedMaterial; break; }
-                if (!source) return;
+                if (!source && !Shader.Find("Hidden/Internal-Colored")) return;
                 for (int i = 0; i < 4; i++)
                 {
                     var c = GameObject.CreatePrimitive(i == 3 ? PrimitiveType.Sphere : PrimitiveType.Cube);

@@ -49,6 +49,7 @@ internal static class GearSettingPolicy
             GearProfile.Pickaxe => "Pickaxes",
             GearProfile.TwoHandedHammer => "TwoHandedHammers",
             GearProfile.Atgeir => "Atgeirs",
+            GearProfile.Spear => "Spears",
             _ => bow ? "Bows" : "OtherWeapons"
         };
     }

@@ -45,10 +45,10 @@ namespace OctoPack
         }
         internal static void Drain(Player p) { Inventory inv = pendingInventory; pendingInventory = null; if (p && inv == p.GetInventory()) Restore(p); }
         /// <summary>
-        /// The previous value is saved in __state and put back by EndDeath, so calls that nest on
-        /// one thread each see their own marker.
+        /// The previous value is saved in __state and put back by EndDeath, so a call that nests on
+        /// one thread for the same player finds the marker and captures nothing.
         /// </summary>
-        internal static void BeginDeath(Player __instance, out Player __state) { __state = capturedDeath; capturedDeath = null; Capture(__instance); capturedDeath = __instance; }
+        internal static void BeginDeath(Player __instance, out Player __state) { __state = capturedDeath; Capture(__instance); capturedDeath = __instance; }
         internal static void EndDeath(Player __state) { capturedDeath = __state; }
         internal static void BeginFit(Player __0, Container ___m_container, out FitPreview __state)
         {

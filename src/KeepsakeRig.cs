@@ -32,6 +32,7 @@ namespace OctoPack
         private readonly HangingCharm[] hangingPhysics = new HangingCharm[7];
         private readonly Vector3[] lastOffsets = new Vector3[7];
         private readonly Vector3[] lastAngles = new Vector3[7];
+        private readonly float[] lastSizes = new float[7];
         private readonly static List<SurfaceMesh> cachedSurface = [];
         private Vector3 lastPosition, lastForward;
         private double phase;
@@ -186,7 +187,7 @@ namespace OctoPack
             t.position = frame.TransformPoint(new Vector3(u, v, surface + offset.z));
             t.rotation = frame.rotation * rot;
             rests[i] = t.localRotation;
-            lastOffsets[i] = offset; lastAngles[i] = angle;
+            lastOffsets[i] = offset; lastAngles[i] = angle; lastSizes[i] = size;
             motions[i].Reset();
             hangingPhysics[i]?.Reset();
         }
@@ -264,7 +265,8 @@ namespace OctoPack
             plugin.Bonemass.UpdateOpacity(plugin.GlassOpacity.Value, plugin.LiquidOpacity.Value);
             for (int i = 0; i < 7; i++)
                 if (plugin.KeepsakeOffsets[i].Value != lastOffsets[i] ||
-                    plugin.KeepsakeAngles[i].Value != lastAngles[i])
+                    plugin.KeepsakeAngles[i].Value != lastAngles[i] ||
+                    plugin.KeepsakeSizes[i].Value != lastSizes[i])
                     Place(i, plugin);
             // A long frame or a move over 3 units counts as a teleport, and all motion snaps back
             // to rest.

@@ -52,8 +52,8 @@ internal sealed class SwampKeychain : IDisposable
             return;
         }
         // Offset, angles and length are baked into the rig at build time, so any change to them
-        // forces a rebuild.
-        if (root && (lastOffset != plugin.SwampKeyOffset.Value || lastAngles != plugin.SwampKeyAngles.Value || lastLength != plugin.SwampKeyLength.Value)) Clear();
+        // forces an immediate rebuild.
+        if (root && (lastOffset != plugin.SwampKeyOffset.Value || lastAngles != plugin.SwampKeyAngles.Value || lastLength != plugin.SwampKeyLength.Value)) { Clear(); retry = 0f; }
         if (!root)
         {
             // A failed or empty build waits three seconds before trying again instead of retrying

@@ -101,9 +101,10 @@ public static partial class GameWorld
     {
         GameObject go = NewPrefab(name);
         go.AddComponent<Rigidbody>();
-        go.AddComponent<BoxCollider>().size = size;
+        BoxCollider box = go.AddComponent<BoxCollider>();
+        box.size = size;
         go.AddComponent<ZSyncTransform>();
-        go.AddComponent<Floating>();
+        go.AddComponent<Floating>().m_collider = box;
         ItemDrop drop = go.AddComponent<ItemDrop>();
         string token = "item_" + name.ToLowerInvariant();
         Sprite icon = Sprite.Create(s_iconTexture, new Rect(0f, 0f, 4f, 4f), new Vector2(0.5f, 0.5f), 100f);

@@ -128,6 +128,22 @@ namespace OctoPack.Tests
         }
 
         [Fact]
+        public void TheEggShellAndCageTakeWholeTrianglesWhenACornerLiesOnATileEdge()
+        {
+            Host.Start();
+            // The first triangle lies in shell tile 13 with one corner on the edge of tile 21; the
+            // second lies in cage tile 0.
+            Mesh source = new Mesh();
+            source.vertices = new[] { Vector3.zero, Vector3.right, Vector3.up, Vector3.zero, Vector3.right, Vector3.up };
+            source.normals = Enumerable.Repeat(Vector3.back, 6).ToArray();
+            source.uv = new[] { new Vector2(.65f, .15f), new Vector2(.7f, .2f), new Vector2(.7f, .25f), new Vector2(.1f, .1f), new Vector2(.2f, .1f), new Vector2(.1f, .2f) };
+            source.triangles = new[] { 0, 1, 2, 3, 4, 5 };
+            EggKeepsake egg = new EggKeepsake(source, GameWorld.ItemMaterial);
+            Assert.Equal(new[] { 0, 1, 2 }, egg.Shell.triangles);
+            Assert.Equal(new[] { 0, 1, 2 }, egg.Frame.triangles);
+        }
+
+        [Fact]
         public void TheBottleSwingsAndItsLiquidTiltsWhileThePackMovesThenBothSettle()
         {
             Player player = Wearing(3, 0, 1, 2);
@@ -173,7 +189,15 @@ namespace OctoPack.Tests
         [Fact]
         public void PackBedrollAndKeepsakeMaterialsGetTheGeneratedNormalMaps()
         {
-            Wearing(1, 0);
+            Player player = Host.Start();
+            // The game's dragon egg material has its own normal map, tiled twice.
+            Material eggSkin = new Material(GameWorld.ItemMaterial) { name = "dragon_egg" };
+            Texture2D eggMap = new Texture2D(1, 1);
+            eggSkin.SetTexture("_BumpMap", eggMap);
+            eggSkin.SetTextureScale("_BumpMap", new Vector2(2f, 2f));
+            ObjectDB.instance.GetItemPrefab("DragonEgg").GetComponentInChildren<MeshRenderer>(true).sharedMaterial = eggSkin;
+            Host.EquipPack(player, 1);
+            Host.Step(40);
             BackpackPlugin plugin = Host.Plugin;
             Material Part(string name) => plugin.Asset.Materials[plugin.Asset.Meshes.FindIndex(m => m.name == "OctoPack_" + name)];
             void Check(Material m, string map, float strength)
@@ -185,8 +209,11 @@ namespace OctoPack.Tests
             Check(Part("Leather"), "OctoPack_Normal_Leather", SurfaceDetail.PackStrength.Value);
             Check(Part("Iron"), "OctoPack_Normal_Metal", SurfaceDetail.PackStrength.Value);
             Check(Part("Bedroll"), "OctoPack_Normal_Cloth", SurfaceDetail.RollStrength.Value);
-            // The keepsakes' baked strength is 0, which leaves them without a map until it is raised.
+            // The keepsakes' baked strength is 0, which leaves them without a generated map until it
+            // is raised, and the egg with its own map.
             Assert.Null(plugin.Keepsakes.Material.GetTexture("_BumpMap"));
+            Assert.Same(eggMap, plugin.Egg.Material.GetTexture("_BumpMap"));
+            Assert.Equal(new Vector2(2f, 2f), plugin.Egg.Material.GetTextureScale("_BumpMap"));
             SurfaceDetail.KeepsakeStrength.Value = .5f;
             SurfaceDetail.Pack.Value = false;
             Host.Step(16);

@@ -44,6 +44,14 @@ namespace OctoPack.Tests
             Assert.NotNull(drop.GetComponent<PortablePackVisual>());
             Assert.NotNull(BackpackPlugin.GetWorldPackRoot(drop));
             Assert.False(drop.m_autoPickup);
+            // Buoyancy reads the bag box while the pack's shape is on, and the drop's own box again once it is removed.
+            Floating floating = drop.GetComponent<Floating>();
+            BoxCollider own = drop.GetComponent<BoxCollider>();
+            Assert.NotSame(own, floating.m_collider);
+            Object.Destroy(drop.GetComponent<DroppedPackPhysics>());
+            Host.Step();
+            Assert.Same(own, floating.m_collider);
+            Assert.True(own.enabled);
         }
 
         [Fact]
