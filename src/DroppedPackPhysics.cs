@@ -19,6 +19,7 @@ namespace OctoPack
         /// </summary>
         internal const string ScaleKey = "OctoPack.WorldScale.v1";
         private const string ContactRpc = "OctoPack.AttachContacts.v1";
+        private static readonly System.Reflection.FieldInfo FloatingCollider = AccessTools.Field(typeof(Floating), "m_collider");
         private ItemDrop item;
         private Rigidbody body;
         private Transform shapes;
@@ -136,7 +137,7 @@ namespace OctoPack
             floating = drop.GetComponent<Floating>();
             // Floating is pointed at the bag box so buoyancy reads the visible shape instead of
             // the disabled original collider, which Cleanup gives back.
-            if ((bool)floating) { floatingCollider = AccessTools.Field(typeof(Floating), "m_collider")?.GetValue(floating) as Collider; AccessTools.Field(typeof(Floating), "m_collider")?.SetValue(floating, bag); }
+            if ((bool)floating) { floatingCollider = FloatingCollider?.GetValue(floating) as Collider; FloatingCollider?.SetValue(floating, bag); }
             var zdo = drop.GetComponent<ZNetView>();
             if ((bool)zdo) zdo.Register<string, string>(ContactRpc, RPCContacts);
             if ((bool)zdo && zdo.IsValid() && !zdo.IsOwner())
@@ -314,7 +315,7 @@ namespace OctoPack
             if ((bool)bedroll) { bedroll.enabled = false; UnityEngine.Object.Destroy(bedroll); }
             foreach (var collider in hidden) if ((bool)collider) collider.enabled = true;
             hidden.Clear();
-            if ((bool)floating) AccessTools.Field(typeof(Floating), "m_collider")?.SetValue(floating, floatingCollider);
+            if ((bool)floating) FloatingCollider?.SetValue(floating, floatingCollider);
             if ((bool)shapes) { shapes.gameObject.SetActive(false); UnityEngine.Object.Destroy(shapes.gameObject); shapes = null; }
             if ((bool)surface) UnityEngine.Object.Destroy(surface);
         }
