@@ -81,6 +81,8 @@ namespace OctoPack.Tests
             string death = Regex.Match(Host.Log, @"OctoPackPerf death=(\d+) before-death .*dead=False pack=True").Groups[1].Value;
             Assert.NotEmpty(death);
             Assert.Equal(1, Count("OctoPackPerf death=" + death + " previous-window fps="));
+            // Half a second off the death's 10 second marks, so no window ends exactly on the watch's end.
+            Host.Step(1, .5f);
             Host.Step(90, 1f);
             Assert.Equal(6, Count("OctoPackPerf death=" + death + " post-death .*dead=True pack=False"));
 
