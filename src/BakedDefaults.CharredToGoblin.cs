@@ -7,7 +7,6 @@ namespace OctoPack
 {
     internal static partial class BakedDefaults
     {
-        #region Baked Defaults
         /// <summary>
         /// Each key is "GearItem.&lt;item&gt;" and a newline, then the field name, so item names
         /// that contain dots, like ".Left" and ".Right" entries, still split cleanly on the
@@ -325,6 +324,5 @@ namespace OctoPack
             d.Add("GearItem.GoblinBruteBros_RageAttack\nOffset", new Vector3(0f, 0f, 0f));
             d.Add("GearItem.GoblinBruteBros_RageAttack\nSwayPivotOffset", new Vector3(0f, 0f, 0f));
         }
-        #endregion
     }
 }

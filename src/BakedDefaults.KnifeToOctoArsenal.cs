@@ -5,7 +5,6 @@ namespace OctoPack
 {
     internal static partial class BakedDefaults
     {
-        // #1250
         private static void Section1250(Dictionary<string, object> d)
         {
             // Each key is the item name, a newline, then the setting name. The newline separates
@@ -73,7 +72,6 @@ namespace OctoPack
             d.Add("GearItem.KnifeGold_BloodLightning\nFixedMount", GearSetting.Inherit);
         }
 
-        // #1300
         private static void Section1300(Dictionary<string, object> d)
         {
             // These are the remaining two keys of KnifeGold_BloodLightning, whose first six keys
@@ -141,7 +139,6 @@ namespace OctoPack
             d.Add("GearItem.KnifeVoid\nFollowBedroll", GearSetting.Inherit);
         }
 
-        // #1350
         private static void Section1350(Dictionary<string, object> d)
         {
             d.Add("GearItem.KnifeWood\nOffset", new Vector3(0f, 0f, 0f));
@@ -202,7 +199,6 @@ namespace OctoPack
             d.Add("GearItem.MaceGold\nSwayPivotOffset", new Vector3(0f, 0f, 0f));
         }
 
-        // #1400
         private static void Section1400(Dictionary<string, object> d)
         {
             // This continues MaceGold from the end of Section1350. Offset and SwayPivotOffset were
@@ -262,7 +258,6 @@ namespace OctoPack
             d.Add("GearItem.MaceWood\nSwayDegrees", -1f);
         }
 
-        // #1450
         private static void Section1450(Dictionary<string, object> d)
         {
             // This completes MaceWood, whose first four keys were added at the end of Section1400.
