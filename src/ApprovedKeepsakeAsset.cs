@@ -39,10 +39,10 @@ namespace OctoPack
                     int column = Mathf.Clamp((int)(Mathf.InverseLerp(min.x, max.x, v.x) * 8f), 0, 7);
                     // The cell index is row times 8 plus column, so it runs 0 to 95 and matches
                     // the 96-slot array.
-                    int row = Mathf.Clamp((int)(Mathf.InverseLerp(min.y, max.y, v.y) * 12f), 0, 11) * 8 + column;
+                    int cell = Mathf.Clamp((int)(Mathf.InverseLerp(min.y, max.y, v.y) * 12f), 0, 11) * 8 + column;
                     // Each cell keeps its vertex with the largest z, so the seat points trace the
                     // front-most surface of the model in that cell.
-                    if (!found[row] || v.z > best[row].z) { best[row] = v; found[row] = true; }
+                    if (!found[cell] || v.z > best[cell].z) { best[cell] = v; found[cell] = true; }
                 }
             // Empty cells are skipped, so SeatPoints holds between 1 and 96 points, in row-major
             // order from bottom to top.
@@ -60,9 +60,9 @@ namespace OctoPack
                 var go = new GameObject(part.Mesh.name) { layer = layer };
                 go.transform.SetParent(mount, false);
                 go.AddComponent<MeshFilter>().sharedMesh = part.Mesh;
-                var mesh = go.AddComponent<MeshRenderer>();
-                mesh.sharedMaterial = part.Material;
-                renderers.Add(mesh);
+                var renderer = go.AddComponent<MeshRenderer>();
+                renderer.sharedMaterial = part.Material;
+                renderers.Add(renderer);
             }
         }
     }
@@ -89,18 +89,18 @@ namespace OctoPack
                 var textures = new Texture2D[textureCount];
                 for (int i = 0; i < textureCount; i++)
                 {
-                    int size = r.ReadInt32();
+                    int width = r.ReadInt32();
                     int height = r.ReadInt32();
                     // Only 128x128 source textures are accepted, so the byte count below is always
                     // 65536.
-                    if (size != 128 || height != 128) throw new InvalidDataException("Invalid keepsake texture size");
-                    byte[] rgba = r.ReadBytes(size * height * 4);
-                    if (rgba.Length != size * height * 4) throw new EndOfStreamException();
+                    if (width != 128 || height != 128) throw new InvalidDataException("Invalid keepsake texture size");
+                    byte[] rgba = r.ReadBytes(width * height * 4);
+                    if (rgba.Length != width * height * 4) throw new EndOfStreamException();
                     // The block size comes from configuration and is applied before the texture is
                     // created, so the final texture is 128 divided by the block on each side.
                     int block = BackpackPlugin.Instance.KeepsakeTexturePixelSize.Value;
-                    rgba = PixelBlocks.Reduce(rgba, size, height, block);
-                    var texture = new Texture2D(size / block, height / block, TextureFormat.RGBA32, false) { name = "OctoPack_ApprovedKeepsakeTexture_" + i,
+                    rgba = PixelBlocks.Reduce(rgba, width, height, block);
+                    var texture = new Texture2D(width / block, height / block, TextureFormat.RGBA32, false) { name = "OctoPack_ApprovedKeepsakeTexture_" + i,
                         filterMode = FilterMode.Point, wrapMode = TextureWrapMode.Repeat };
                     texture.LoadRawTextureData(rgba); texture.Apply(false, true);
                     textures[i] = texture;
@@ -129,7 +129,7 @@ namespace OctoPack
                     SurfaceDetail.Bind(material, surface, false, true);
                     // When the shader has no _Cull property, two-sided faces are made by adding a
                     // reversed copy of each mesh that uses this material.
-                    if (material.HasProperty("_Cull")) material.SetInt("_Cull", twoSided ? 0 : 2);
+                    if (material.HasProperty("_Cull")) material.SetInt("_Cull", twoSided ? (int)UnityEngine.Rendering.CullMode.Off : (int)UnityEngine.Rendering.CullMode.Back);
                     else needsManualBackfaces[i] = twoSided;
                     materials[i] = material;
                 }
@@ -149,14 +149,14 @@ namespace OctoPack
                     for (int part = 0; part < partCount; part++)
                     {
                         int materialIndex = Count(r, 0, materialCount - 1);
-                        int vertices = Count(r, 3, 60000), indexCount = Count(r, 3, 600000);
+                        int vertexCount = Count(r, 3, 60000), indexCount = Count(r, 3, 600000);
                         // A triangle list needs whole triples; for example 9 indices make 3
                         // triangles, while 10 is refused.
                         if (indexCount % 3 != 0) throw new InvalidDataException("Incomplete keepsake triangles");
-                        var v = new Vector3[vertices]; var n = new Vector3[vertices]; var uv = new Vector2[vertices];
-                        for (int i = 0; i < vertices; i++) { v[i] = ReadV(r); n[i] = ReadV(r); uv[i] = new Vector2(Finite(r), Finite(r)); }
+                        var v = new Vector3[vertexCount]; var n = new Vector3[vertexCount]; var uv = new Vector2[vertexCount];
+                        for (int i = 0; i < vertexCount; i++) { v[i] = ReadVector3(r); n[i] = ReadVector3(r); uv[i] = new Vector2(Finite(r), Finite(r)); }
                         var indices = new int[indexCount];
-                        for (int i = 0; i < indexCount; i++) indices[i] = Count(r, 0, vertices - 1);
+                        for (int i = 0; i < indexCount; i++) indices[i] = Count(r, 0, vertexCount - 1);
                         var mesh = BuildMesh(boss, part, v, n, uv, indices, false);
                         model.Parts.Add(new ApprovedKeepsakePart { Mesh = mesh, Material = materials[materialIndex] });
                         if (needsManualBackfaces[materialIndex])
@@ -170,10 +170,10 @@ namespace OctoPack
                                 back[i + 1] = indices[i + 2];
                                 back[i + 2] = indices[i + 1];
                             }
-                            var inward = new Vector3[vertices];
+                            var inward = new Vector3[vertexCount];
                             // Normals are negated to match the flipped faces, so lighting on the
                             // inner side comes out right.
-                            for (int i = 0; i < vertices; i++) inward[i] = -n[i];
+                            for (int i = 0; i < vertexCount; i++) inward[i] = -n[i];
                             model.Parts.Add(new ApprovedKeepsakePart { Mesh = BuildMesh(boss, part, v, inward, uv, back, true), Material = materials[materialIndex] });
                             doubled++;
                         }
@@ -244,6 +244,6 @@ namespace OctoPack
         private static int Count(BinaryReader r, int min, int max) { int v = r.ReadInt32(); if (v < min || v > max) throw new InvalidDataException("Invalid approved keepsake count/index"); return v; }
         private static float Finite(BinaryReader r) { float v = r.ReadSingle(); if (float.IsNaN(v) || float.IsInfinity(v)) throw new InvalidDataException("Invalid keepsake float"); return v; }
         private static float Unit(BinaryReader r) { float v = Finite(r); if (v < 0 || v > 1) throw new InvalidDataException("Invalid material factor"); return v; }
-        private static Vector3 ReadV(BinaryReader r) { return new Vector3(Finite(r), Finite(r), Finite(r)); }
+        private static Vector3 ReadVector3(BinaryReader r) { return new Vector3(Finite(r), Finite(r), Finite(r)); }
     }
 }

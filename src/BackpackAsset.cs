@@ -70,7 +70,7 @@ namespace OctoPack
                     var bones = new BoneWeight[count];
                     for (int i = 0; i < count; i++)
                     {
-                        vertices[i] = V(r); normals[i] = V(r); uvs[i] = new Vector2(r.ReadSingle(), r.ReadSingle());
+                        vertices[i] = ReadVector3(r); normals[i] = ReadVector3(r); uvs[i] = new Vector2(r.ReadSingle(), r.ReadSingle());
                         var b = new BoneWeight { boneIndex0 = r.ReadInt32(), boneIndex1 = r.ReadInt32(), boneIndex2 = r.ReadInt32(), boneIndex3 = r.ReadInt32(),
                             weight0 = r.ReadSingle(), weight1 = r.ReadSingle(), weight2 = r.ReadSingle(), weight3 = r.ReadSingle() };
                         if (b.boneIndex0 < 0 || b.boneIndex0 > 2 || b.boneIndex1 < 0 || b.boneIndex1 > 2 || b.boneIndex2 < 0 || b.boneIndex2 > 2 || b.boneIndex3 < 0 || b.boneIndex3 > 2)
@@ -86,10 +86,10 @@ namespace OctoPack
                         indices[i] = r.ReadInt32();
                         if (indices[i] < 0 || indices[i] >= count) throw new InvalidDataException("Invalid mesh index");
                     }
-                    var bindposes = new Matrix4x4[3];
+                    var bindposes = new Matrix4x4[BonePositions.Length];
                     // Each bindpose is the inverse of its bone's rest transform, which has no
                     // rotation and a scale of one.
-                    for (int i = 0; i < 3; i++) bindposes[i] = Matrix4x4.TRS(BonePositions[i], Quaternion.identity, Vector3.one).inverse;
+                    for (int i = 0; i < BonePositions.Length; i++) bindposes[i] = Matrix4x4.TRS(BonePositions[i], Quaternion.identity, Vector3.one).inverse;
                     var mesh = new Mesh { name = "OctoPack_" + name };
                     mesh.vertices = vertices; mesh.normals = normals; mesh.uv = uvs;
                     mesh.boneWeights = bones; mesh.bindposes = bindposes;
@@ -126,26 +126,26 @@ namespace OctoPack
             // Nudging the top up keeps the highest vertex from landing exactly on the upper edge,
             // so the division never reaches exactly 12 for it.
             top += .0001f;
-            float[] miX = new float[12], maX = new float[12], miZ = new float[12], maZ = new float[12];
-            for (int i = 0; i < 12; i++) { miX[i] = miZ[i] = float.PositiveInfinity; maX[i] = maZ[i] = float.NegativeInfinity; }
+            float[] minX = new float[12], maxX = new float[12], minZ = new float[12], maxZ = new float[12];
+            for (int i = 0; i < 12; i++) { minX[i] = minZ[i] = float.PositiveInfinity; maxX[i] = maxZ[i] = float.NegativeInfinity; }
             foreach (var v in vertices)
             {
                 if (v.y < bottom || v.y > top) continue;
                 // Splits the height into 12 equal bands; for example, with bottom 0 and top 1.2, a
                 // vertex at y 0.65 falls in band 6.
                 int band = Mathf.Clamp((int)(((v.y - bottom) / (top - bottom)) * 12f), 0, 11);
-                miX[band] = Mathf.Min(miX[band], v.x); maX[band] = Mathf.Max(maX[band], v.x);
-                miZ[band] = Mathf.Min(miZ[band], v.z); maZ[band] = Mathf.Max(maZ[band], v.z);
+                minX[band] = Mathf.Min(minX[band], v.x); maxX[band] = Mathf.Max(maxX[band], v.x);
+                minZ[band] = Mathf.Min(minZ[band], v.z); maxZ[band] = Mathf.Max(maxZ[band], v.z);
             }
-            for (int i = 0; i < 12; i++) if (float.IsPositiveInfinity(miX[i]))
+            for (int i = 0; i < 12; i++) if (float.IsPositiveInfinity(minX[i]))
                 {
                     int donor = -1, distance = 12;
                     // An empty band copies the extents of the nearest filled band, and on a tie
                     // the lower band wins because the comparison is strict.
-                    for (int j = 0; j < 12; j++) if (!float.IsPositiveInfinity(miX[j]) && Math.Abs(i - j) < distance) { donor = j; distance = Math.Abs(i - j); }
-                    if (donor >= 0) { miX[i] = miX[donor]; maX[i] = maX[donor]; miZ[i] = miZ[donor]; maZ[i] = maZ[donor]; }
+                    for (int j = 0; j < 12; j++) if (!float.IsPositiveInfinity(minX[j]) && Math.Abs(i - j) < distance) { donor = j; distance = Math.Abs(i - j); }
+                    if (donor >= 0) { minX[i] = minX[donor]; maxX[i] = maxX[donor]; minZ[i] = minZ[donor]; maxZ[i] = maxZ[donor]; }
                 }
-            return new PackEnvelope(bottom, top, miX, maX, miZ, maZ);
+            return new PackEnvelope(bottom, top, minX, maxX, minZ, maxZ);
         }
 
         /// <summary>
@@ -196,6 +196,6 @@ namespace OctoPack
             if (!material || !material.shader || !material.HasProperty("_MainTex") || material.renderQueue >= 2500) return false;
             return MaterialPolicy.IsSolid(material.shader.name, material.renderQueue, material.GetTag("RenderType", false, ""));
         }
-        private static Vector3 V(BinaryReader r) { return new Vector3(r.ReadSingle(), r.ReadSingle(), r.ReadSingle()); }
+        private static Vector3 ReadVector3(BinaryReader r) { return new Vector3(r.ReadSingle(), r.ReadSingle(), r.ReadSingle()); }
     }
 }

@@ -45,11 +45,11 @@ public sealed class BackpackBounce : MonoBehaviour
         if (movableBone) springBone = movableBone;
         if (movableBedroll) bedrollBone = movableBedroll;
         if (springBone == null)
-            foreach (var transform in GetComponentsInChildren<Transform>(true))
-                if (transform.name == "BackpackSpring") { springBone = transform; break; }
+            foreach (var child in GetComponentsInChildren<Transform>(true))
+                if (child.name == "BackpackSpring") { springBone = child; break; }
         if (bedrollBone == null)
-            foreach (var transform in GetComponentsInChildren<Transform>(true))
-                if (transform.name == "BedrollSwing") { bedrollBone = transform; break; }
+            foreach (var child in GetComponentsInChildren<Transform>(true))
+                if (child.name == "BedrollSwing") { bedrollBone = child; break; }
         // Without a parent the bounce cannot be mapped into local space, so the component stays
         // uninitialized and Tick does nothing.
         if (characterRoot == null || springBone == null || springBone.parent == null) return;
@@ -111,18 +111,18 @@ public sealed class BackpackBounce : MonoBehaviour
         }
 
         Vector3 up = characterRoot.up;
-        float rawSpeed = Vector3.ProjectOnPlane(movement, up).magnitude;
-        float speed = rawSpeed / delta;
+        float distance = Vector3.ProjectOnPlane(movement, up).magnitude;
+        float speed = distance / delta;
         // Exponential smoothing with a 0.1 s time constant, so the result does not depend on frame
         // rate.
         filteredSpeed = Mathf.Lerp(filteredSpeed, speed, 1f - Mathf.Exp(-delta / 0.1f));
         // While sprinting, cadence is capped as if moving at 4.2 m/s, so the bounce does not speed
         // up past a running gait; at 8.4 m/s with full blend the step counts half the distance.
-        float cadenceSpeed = rawSpeed * Mathf.Lerp(1f,
+        float cadenceDistance = distance * Mathf.Lerp(1f,
             Mathf.Min(1f, 4.2f / Mathf.Max(speed, 0.01f)), sprintBlend);
         // Phase wraps at 4π, not 2π, because the bedroll sways at half the bounce rate and needs a
         // full 4π cycle to stay continuous.
-        phase = (phase + (cadenceSpeed / Mathf.Max(0.5f, metersPerBounce)) * 2.0 * Math.PI) % (4.0 * Math.PI);
+        phase = (phase + (cadenceDistance / Mathf.Max(0.5f, metersPerBounce)) * 2.0 * Math.PI) % (4.0 * Math.PI);
         sprintBlend = Mathf.Lerp(sprintBlend,
             playerComponent && playerComponent.IsRunning() ? 1f : 0f,
             1f - Mathf.Exp(-delta / 0.18f));
@@ -134,16 +134,15 @@ public sealed class BackpackBounce : MonoBehaviour
             Mathf.Max(1f, springFrequencyHz), delta);
         // The bounce is along the character's up axis, converted into the parent's local space so
         // it works whatever the rig's orientation.
-        Vector3 localAbsolute = springBone.parent.InverseTransformVector(up * actual);
-        springBone.localPosition = restPosition + localAbsolute;
+        springBone.localPosition = restPosition + springBone.parent.InverseTransformVector(up * actual);
         if (bedrollBone && bedrollBone.parent != null)
         {
             double sway = maximumBedrollSwayDegrees * intensity * SprintMultiplier *
                 Math.Sin(phase * 0.5 - 0.15);
             float actualAngle = (float)bedrollSpring.Step(sway,
                 Mathf.Max(1f, bedrollSpringFrequencyHz), delta);
-            Vector3 localPitch = bedrollBone.parent.InverseTransformDirection(characterRoot.forward).normalized;
-            bedrollBone.localRotation = Quaternion.AngleAxis(actualAngle, localPitch) * restBedrollRotation;
+            Vector3 localForward = bedrollBone.parent.InverseTransformDirection(characterRoot.forward).normalized;
+            bedrollBone.localRotation = Quaternion.AngleAxis(actualAngle, localForward) * restBedrollRotation;
             // Logs one sample of real motion, only after 30 ticks so startup values are skipped.
             if (!motionLogged && ticks > 30 && speed > 0.3f &&
                 Math.Abs(actual) > 0.001f && Math.Abs(actualAngle) > 0.3f)

@@ -117,9 +117,9 @@ sealed class BackpackRig : MonoBehaviour
     // Rotation of the prefab's equipoffset child relative to the prefab root.
     static Quaternion PrefabStowRotation(Transform prefab)
     {
-        Transform g = prefab.Find("equipoffset");
+        Transform equipOffset = prefab.Find("equipoffset");
         // Without an equipoffset child, no extra stow rotation is applied.
-        return g ? Quaternion.Inverse(prefab.rotation) * g.rotation
+        return equipOffset ? Quaternion.Inverse(prefab.rotation) * equipOffset.rotation
                  : Quaternion.identity;
     }
 

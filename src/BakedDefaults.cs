@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics.CodeAnalysis;
 using BepInEx.Configuration;
 using UnityEngine;
 
@@ -48,8 +47,6 @@ internal static partial class BakedDefaults
 	/// repeated key, so a section/key pair added twice anywhere aborts the whole build. Call order
 	/// does not change any lookup, because every key is unique.
 	/// </summary>
-	[SuppressMessage("Style", "IDE0060")]
-	[SuppressMessage("Maintainability", "CA1502")]
 	private static Dictionary<string, object> Build()
 	{
 		// Ordinal comparer: keys are compared byte for byte, with no culture or case folding, to

@@ -52,7 +52,7 @@ namespace OctoPack
             // its instances.
             current.Clear();
             if (Shoulder.GetValue(vis) is IEnumerable items) foreach (object item in items)
-                if (item is GameObject gameObject && gameObject) { gameObject.GetComponentsInChildren(true, scanned); foreach (Renderer renderer in scanned) current.Add(renderer); }
+                if (item is GameObject itemObject && itemObject) { itemObject.GetComponentsInChildren(true, scanned); foreach (Renderer renderer in scanned) current.Add(renderer); }
 
             removed.Clear();
             // Renderers that left the shoulder set or were destroyed get their recorded state back

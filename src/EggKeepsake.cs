@@ -47,7 +47,7 @@ namespace OctoPack
         private static Material GameMaterial()
         {
             var prefab = ObjectDB.instance ? ObjectDB.instance.GetItemPrefab("DragonEgg") : null;
-            if (!(bool)prefab) return null;
+            if (!prefab) return null;
             Material best = null;
             var score = -1;
             foreach (var renderer in prefab.GetComponentsInChildren<Renderer>(true))

@@ -176,8 +176,8 @@ namespace OctoPack
       try{keepsakes?.Tick(Time.deltaTime);}
       catch(Exception e)
       {
-        var failed=keepsakes;keepsakes=null;
-        try{failed?.Dispose();}catch{}
+        var broken=keepsakes;keepsakes=null;
+        try{broken?.Dispose();}catch{}
         BackpackPlugin.Instance.Report(new InvalidOperationException("Portable pack ornament animation stopped after an error; pack and contents remain intact.",e));
       }
     }

@@ -65,7 +65,7 @@ namespace OctoPack
     internal static void Flush(Transform root)
     {
       Resolve();
-      if ((bool)root)
+      if (root)
         flush?.Invoke(null, new object[] { root });
     }
     internal static void Install(Harmony harmony, ConfigFile config)
@@ -79,11 +79,11 @@ namespace OctoPack
         prefix:new HarmonyMethod(typeof(PortablePacks),nameof(Pickup)){priority=Priority.First});
       // Patches every bool-returning overload of these methods that takes an item, so no add path
       // lets a loaded pack into an inventory.
-      foreach (var mode in typeof(Inventory).GetMethods(BindingFlags.Instance|BindingFlags.Public|BindingFlags.NonPublic)
+      foreach (var method in typeof(Inventory).GetMethods(BindingFlags.Instance|BindingFlags.Public|BindingFlags.NonPublic)
         .Where(m=>m.ReturnType==typeof(bool)
         &&new[]{"AddItem","CanAddItem","MoveItemToThis"}.Contains(m.Name)
         &&m.GetParameters().Any(p=>p.ParameterType==typeof(ItemDrop.ItemData))))
-        harmony.Patch(mode,prefix:new HarmonyMethod(typeof(PortablePacks),nameof(InventoryGate)){priority=Priority.First});
+        harmony.Patch(method,prefix:new HarmonyMethod(typeof(PortablePacks),nameof(InventoryGate)){priority=Priority.First});
     }
     internal static void InstallData(Harmony harmony)
     {
@@ -116,8 +116,8 @@ namespace OctoPack
     /// </summary>
     static bool KeepCargo(ItemDrop __instance)
     {
-      var zdo=__instance.GetComponent<ZNetView>();
-      if ((bool)zdo&&zdo.IsValid()&&zdo.IsOwner())
+      var view=__instance.GetComponent<ZNetView>();
+      if (view&&view.IsValid()&&view.IsOwner())
         __instance.Load();
       return !PackCargo.Loaded(__instance.m_itemData);
     }
@@ -175,16 +175,16 @@ namespace OctoPack
     /// </summary>
     internal static ItemDrop Spawn(ItemDrop.ItemData item,Vector3 position,Quaternion rotation,Player wearer=null,Vector3 inheritedVelocity=default)
     {
-      GameObject prefab=null;
+      GameObject instance=null;
       try
       {
-        prefab=UnityEngine.Object.Instantiate(item.m_dropPrefab,position,rotation);
-        var drop=prefab.GetComponent<ItemDrop>();
+        instance=UnityEngine.Object.Instantiate(item.m_dropPrefab,position,rotation);
+        var drop=instance.GetComponent<ItemDrop>();
         if (!drop)throw new InvalidOperationException("Backpack carrier has no native ItemDrop.");
-        var zdo=drop.GetComponent<ZNetView>();
+        var view=drop.GetComponent<ZNetView>();
         // Without an owned, valid ZDO the drop could not be saved, so it is refused and the caller
         // keeps the original pack.
-        if (!zdo||!zdo.IsValid()||!zdo.IsOwner()||zdo.GetZDO()==null)
+        if (!view||!view.IsValid()||!view.IsOwner()||view.GetZDO()==null)
           throw new InvalidOperationException("Backpack world item has no authoritative save owner; original pack retained.");
         drop.m_itemData=item.Clone();
         // A pack is always one item, whatever stack the source carried.
@@ -198,10 +198,10 @@ namespace OctoPack
       }
       catch
       {
-        if (prefab)
+        if (instance)
         {
-          if (ZNetScene.instance)ZNetScene.instance.Destroy(prefab);
-          else UnityEngine.Object.Destroy(prefab);
+          if (ZNetScene.instance)ZNetScene.instance.Destroy(instance);
+          else UnityEngine.Object.Destroy(instance);
         }
         throw;
       }
@@ -216,13 +216,13 @@ namespace OctoPack
       var drop=go?go.GetComponent<ItemDrop>():null;
       if (player!=Player.m_localPlayer||!drop)
         return true;
-      var zdo=drop.GetComponent<ZNetView>();
-      if (zdo&&zdo.IsValid()&&zdo.IsOwner())drop.Load();
+      var view=drop.GetComponent<ZNetView>();
+      if (view&&view.IsValid()&&view.IsOwner())drop.Load();
       if (!PackItems.Is(drop.m_itemData))
         return true;
       // From here on the game's pickup never runs; __result says whether the pack was equipped.
       __result=false;
-      if (player.IsDead()||player.IsTeleporting()||!zdo||!zdo.IsValid()||!zdo.IsOwner()
+      if (player.IsDead()||player.IsTeleporting()||!view||!view.IsValid()||!view.IsOwner()
         ||!(bool)AccessTools.Method(typeof(ItemDrop),"CanPickup",new[]{typeof(bool)})
           .Invoke(drop,new object[]{true}))
         return false;
