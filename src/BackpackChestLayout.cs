@@ -103,9 +103,9 @@ internal static class BackpackChestLayout
         Bounds(active, space, out Vector2 panelLow, out Vector2 panelHigh);
         Bounds(container, space, out Vector2 chestLow, out Vector2 chestHigh);
         // The top of the chest area is the bottom of the backpack panel when that sits below the
-        // inventory; businessHeight spans inventory plus panel.
+        // inventory; playerBlockHeight spans inventory plus panel.
         float top = Mathf.Min(playerHigh.y, panelLow.y);
-        float businessHeight = playerHigh.y - top;
+        float playerBlockHeight = playerHigh.y - top;
         float chestHeight = chestHigh.y - chestLow.y;
         // The chest already sits at least 12 units below that point, so nothing needs to be
         // fitted.
@@ -114,7 +114,7 @@ internal static class BackpackChestLayout
         // The space from the inventory top down to 12 units above the screen bottom must hold both
         // blocks with a 12-unit gap between them.
         float scale = BackpackLayoutFit.Scale(playerHigh.y - screenLow.y - 12f,
-            businessHeight, chestHeight, 12f);
+            playerBlockHeight, chestHeight, 12f);
         var store = poses.GetValue(gui, _ => new Pose());
         store.Player = player;
         store.Chest = container;
@@ -128,7 +128,7 @@ internal static class BackpackChestLayout
         container.localScale = store.ChestScale * scale;
         // The chest goes right below the scaled block, keeping its own left edge, with the gap
         // scaled too.
-        TopLeft(container, space, new Vector2(chestLow.x, playerHigh.y - (businessHeight + 12f) * scale));
+        TopLeft(container, space, new Vector2(chestLow.x, playerHigh.y - (playerBlockHeight + 12f) * scale));
         // The applied values are recorded so later calls can tell changes made by the game from
         // their own.
         store.AppliedPlayerPosition = player.localPosition;

@@ -25,7 +25,7 @@ namespace OctoPack
                 ready = false;
                 foreach (SkinnedMeshRenderer renderer in player.GetComponentsInChildren<SkinnedMeshRenderer>(true))
                 {
-                    if (!(bool)renderer.sharedMesh)
+                    if (!renderer.sharedMesh)
                     {
                         continue;
                     }
@@ -40,7 +40,7 @@ namespace OctoPack
                     // model such as the backpack itself, so they are skipped to avoid measuring
                     // against it.
                     bool instanceOfTheBackpack = false;
-                    for (Transform ancestor = renderer.transform; (bool)ancestor && ancestor != player; ancestor = ancestor.parent)
+                    for (Transform ancestor = renderer.transform; ancestor && ancestor != player; ancestor = ancestor.parent)
                     {
                         if (Array.IndexOf(bones, ancestor) >= 0)
                         {

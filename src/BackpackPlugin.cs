@@ -401,8 +401,8 @@ namespace OctoPack {
             // destroyed after their hooks are gone, so no postfix can rebuild them.
             PerformanceProbe.Shutdown();GearMountEditor.Shutdown();CraftingSearch.Shutdown();BackpackDrag.Shutdown();
             searchHarmony?.UnpatchSelf();
-            foreach(var rig in FindObjectsByType<CapeVisibility>(FindObjectsSortMode.None)){
-                rig.Restore();Destroy(rig);
+            foreach(var cape in FindObjectsByType<CapeVisibility>(FindObjectsSortMode.None)){
+                cape.Restore();Destroy(cape);
             }
             BossProgress.ClearPublished();PackItems.Dispose();harmony?.UnpatchSelf();inventoryHarmony?.UnpatchSelf();keyHarmony?.UnpatchSelf();
             portableDataHarmony?.UnpatchSelf();

@@ -25,10 +25,10 @@ namespace OctoPack
             __instance.m_autoPickup = false;
             if (Application.isBatchMode) return;
             PackItems.Decorate(__instance.m_itemData);
-            DroppedPack visual = __instance.GetComponent<DroppedPack>();
-            if (!visual) visual = __instance.gameObject.AddComponent<DroppedPack>();
-            visual.item = __instance;
-            if (visual.commit == null) visual.commit = visual.Save;
+            DroppedPack dropped = __instance.GetComponent<DroppedPack>();
+            if (!dropped) dropped = __instance.gameObject.AddComponent<DroppedPack>();
+            dropped.item = __instance;
+            if (dropped.commit == null) dropped.commit = dropped.Save;
         }
 
         private void LateUpdate()

@@ -19,7 +19,7 @@ namespace OctoPack
         /// </summary>
         internal const string ScaleKey = "OctoPack.WorldScale.v1";
         private const string ContactRpc = "OctoPack.AttachContacts.v1";
-        private static readonly System.Reflection.FieldInfo FloatingCollider = AccessTools.Field(typeof(Floating), "m_collider");
+        private static readonly System.Reflection.FieldInfo FloatingColliderField = AccessTools.Field(typeof(Floating), "m_collider");
         private ItemDrop item;
         private Rigidbody body;
         private Transform shapes;
@@ -60,9 +60,9 @@ namespace OctoPack
         /// </summary>
         internal static DroppedPackPhysics Ensure(ItemDrop drop)
         {
-            if (!(bool)drop || !PackItems.Is(drop.m_itemData)) return null;
+            if (!drop || !PackItems.Is(drop.m_itemData)) return null;
             var current = drop.GetComponent<DroppedPackPhysics>();
-            if (!(bool)current)
+            if (!current)
             {
                 current = drop.gameObject.AddComponent<DroppedPackPhysics>();
                 try { current.Initialize(drop); }
@@ -75,7 +75,7 @@ namespace OctoPack
         {
             item = drop;
             body = drop.GetComponent<Rigidbody>();
-            if (!(bool)body) body = drop.gameObject.AddComponent<Rigidbody>();
+            if (!body) body = drop.gameObject.AddComponent<Rigidbody>();
             // Every enabled solid collider is disabled and remembered, so Cleanup can re-enable
             // exactly those; triggers and already disabled colliders are left alone.
             foreach (var collider in drop.GetComponentsInChildren<Collider>(true))
@@ -125,7 +125,7 @@ namespace OctoPack
             // Rigidbody; fields that are not found are skipped.
             AccessTools.Field(typeof(ItemDrop), "m_body")?.SetValue(drop, body);
             var sync = drop.GetComponent<ZSyncTransform>();
-            if ((bool)sync)
+            if (sync)
             {
                 AccessTools.Field(typeof(ZSyncTransform), "m_body")?.SetValue(sync, body);
                 AccessTools.Field(typeof(ZSyncTransform), "m_useGravity")?.SetValue(sync, true);
@@ -137,10 +137,10 @@ namespace OctoPack
             floating = drop.GetComponent<Floating>();
             // Floating is pointed at the bag box so buoyancy reads the visible shape instead of
             // the disabled original collider, which Cleanup gives back.
-            if ((bool)floating) { floatingCollider = FloatingCollider?.GetValue(floating) as Collider; FloatingCollider?.SetValue(floating, bag); }
-            var zdo = drop.GetComponent<ZNetView>();
-            if ((bool)zdo) zdo.Register<string, string>(ContactRpc, RPCContacts);
-            if ((bool)zdo && zdo.IsValid() && !zdo.IsOwner())
+            if (floating) { floatingCollider = FloatingColliderField?.GetValue(floating) as Collider; FloatingColliderField?.SetValue(floating, bag); }
+            var view = drop.GetComponent<ZNetView>();
+            if (view) view.Register<string, string>(ContactRpc, RPCContacts);
+            if (view && view.IsValid() && !view.IsOwner())
                 // A non-owner copy does not fall on its own; it follows the
                 // owner's synced body.
                 body.useGravity = false;
@@ -150,11 +150,11 @@ namespace OctoPack
         internal static void RequestContacts(Transform root, string profile, string pose)
         {
             // Invalid profiles or poses are dropped before any network traffic is sent.
-            if (!(bool)root || !PortableContactProfile.TryDecode(profile, out _) || !ValidPose(pose)) return;
+            if (!root || !PortableContactProfile.TryDecode(profile, out _) || !ValidPose(pose)) return;
             var physics = root.GetComponentInParent<DroppedPackPhysics>();
-            if (!(bool)physics) return;
-            var zdo = physics.GetComponent<ZNetView>();
-            if ((bool)zdo && zdo.IsValid()) zdo.InvokeRPC(ContactRpc, profile, pose);
+            if (!physics) return;
+            var view = physics.GetComponent<ZNetView>();
+            if (view && view.IsValid()) view.InvokeRPC(ContactRpc, profile, pose);
         }
         private static bool ValidPose(string pose)
         {
@@ -166,14 +166,14 @@ namespace OctoPack
         /// </summary>
         private void RPCContacts(long sender, string profile, string pose)
         {
-            var zdo = item ? item.GetComponent<ZNetView>() : null;
-            if (!(bool)zdo || !zdo.IsValid() || !zdo.IsOwner() || zdo.GetZDO() == null) return;
+            var view = item ? item.GetComponent<ZNetView>() : null;
+            if (!view || !view.IsValid() || !view.IsOwner() || view.GetZDO() == null) return;
             // Only the owner stores contacts, and an already stored valid
             // profile and pose are never overwritten by a later request.
-            if (item.m_itemData.m_customData.TryGetValue("OctoPack.WorldContacts.v1", out var current) && PortableContactProfile.TryDecode(current, out _) && item.m_itemData.m_customData.TryGetValue("OctoPack.WorldContactPose.v1", out var currentPose) && ValidPose(currentPose)) return;
+            if (item.m_itemData.m_customData.TryGetValue(PortableContactProfile.DataKey, out var current) && PortableContactProfile.TryDecode(current, out _) && item.m_itemData.m_customData.TryGetValue(PortableContactProfile.PoseKey, out var currentPose) && ValidPose(currentPose)) return;
             if (!PortableContactProfile.TryDecode(profile, out _) || !ValidPose(pose)) return;
-            item.m_itemData.m_customData["OctoPack.WorldContacts.v1"] = profile;
-            item.m_itemData.m_customData["OctoPack.WorldContactPose.v1"] = pose;
+            item.m_itemData.m_customData[PortableContactProfile.DataKey] = profile;
+            item.m_itemData.m_customData[PortableContactProfile.PoseKey] = pose;
             // Refit before saving so the new attachment colliders exist as soon as the profile is
             // stored.
             Fit();
@@ -185,13 +185,13 @@ namespace OctoPack
         /// </summary>
         private void Fit()
         {
-            if (!(bool)item || !(bool)body || !(bool)bag || !(bool)bedroll) return;
+            if (!item || !body || !bag || !bedroll) return;
             var scale = WorldScale(item.m_itemData);
-            var by = item.transform.lossyScale;
+            var lossy = item.transform.lossyScale;
             // Compensate the current parent chain so the shapes end up at
             // exactly the stored world scale.
-            var factor = new Vector3(scale / Mathf.Max(0.0001f, Mathf.Abs(by.x)), scale / Mathf.Max(0.0001f, Mathf.Abs(by.y)), scale / Mathf.Max(0.0001f, Mathf.Abs(by.z)));
-            item.m_itemData.m_customData.TryGetValue("OctoPack.WorldContacts.v1", out var profile);
+            var factor = new Vector3(scale / Mathf.Max(0.0001f, Mathf.Abs(lossy.x)), scale / Mathf.Max(0.0001f, Mathf.Abs(lossy.y)), scale / Mathf.Max(0.0001f, Mathf.Abs(lossy.z)));
+            item.m_itemData.m_customData.TryGetValue(PortableContactProfile.DataKey, out var profile);
             if (factor == fittedScale && contacts == profile) return;
             fittedScale = factor;
             if (contacts != profile) { contacts = profile; FitAttachments(profile); }
@@ -208,23 +208,23 @@ namespace OctoPack
             // Inertia is recomputed after the shapes and center of mass change, otherwise the body
             // would spin with stale values.
             body.ResetInertiaTensor();
-            var zdo = item.GetComponent<ZNetView>();
-            if ((bool)zdo && zdo.IsOwner()) body.WakeUp();
+            var view = item.GetComponent<ZNetView>();
+            if (view && view.IsOwner()) body.WakeUp();
         }
         private void FitAttachments(string profile)
         {
             // Each old contact is disabled and deactivated first because Destroy is deferred and
             // the collider would otherwise still collide this frame.
             foreach (var old in attachments)
-                if ((bool)old) { old.enabled = false; old.gameObject.SetActive(false); UnityEngine.Object.Destroy(old.gameObject); }
+                if (old) { old.enabled = false; old.gameObject.SetActive(false); UnityEngine.Object.Destroy(old.gameObject); }
             attachments.Clear();
             // An empty or undecodable profile leaves no attachment contacts at all.
-            if (!PortableContactProfile.TryDecode(profile, out var shapes)) return;
-            foreach (var shape in shapes)
+            if (!PortableContactProfile.TryDecode(profile, out var decoded)) return;
+            foreach (var shape in decoded)
             {
                 var go = new GameObject("OctoPack_AttachmentContact");
                 go.layer = gameObject.layer;
-                go.transform.SetParent(this.shapes, false);
+                go.transform.SetParent(shapes, false);
                 Collider collider;
                 if (shape.Kind == PortableContactKind.Box)
                 {
@@ -257,7 +257,7 @@ namespace OctoPack
                 // push against the wearer and the other shapes would not.
                 if (Time.realtimeSinceStartup < restoreAt)
                     foreach (var wearer in wearerContacts)
-                        if ((bool)wearer) Ignore(collider, wearer);
+                        if (wearer) Ignore(collider, wearer);
             }
         }
         /// <summary>
@@ -266,15 +266,15 @@ namespace OctoPack
         /// </summary>
         internal void Release(Player wearer, Vector3 inheritedVelocity)
         {
-            if (!(bool)body) return;
+            if (!body) return;
             body.linearVelocity = inheritedVelocity;
             body.angularVelocity = Vector3.zero;
             body.WakeUp();
-            if (!(bool)wearer) return;
+            if (!wearer) return;
             RestoreContacts();
             foreach (var localCollider in wearer.GetComponentsInChildren<Collider>(true))
             {
-                if (!(bool)localCollider || !localCollider.enabled || localCollider.isTrigger || !localCollider.gameObject.activeInHierarchy) continue;
+                if (!localCollider || !localCollider.enabled || localCollider.isTrigger || !localCollider.gameObject.activeInHierarchy) continue;
                 wearerContacts.Add(localCollider);
                 Ignore(bag, localCollider);
                 Ignore(bedroll, localCollider);
@@ -286,14 +286,14 @@ namespace OctoPack
         private void Ignore(Collider own, Collider other)
         {
             // Never let a transition lose independent pre-existing state.
-            if (!(bool)own || own == other || Physics.GetIgnoreCollision(own, other)) return;
+            if (!own || own == other || Physics.GetIgnoreCollision(own, other)) return;
             Physics.IgnoreCollision(own, other, true);
             ignored.Add(new Ignored { Pack = own, Wearer = other });
         }
         private void RestoreContacts()
         {
             foreach (var pair in ignored)
-                if ((bool)pair.Pack && (bool)pair.Wearer) Physics.IgnoreCollision(pair.Pack, pair.Wearer, false);
+                if (pair.Pack && pair.Wearer) Physics.IgnoreCollision(pair.Pack, pair.Wearer, false);
             ignored.Clear();
             wearerContacts.Clear();
         }
@@ -309,15 +309,15 @@ namespace OctoPack
         {
             RestoreContacts();
             foreach (var collider in attachments)
-                if ((bool)collider) { collider.enabled = false; collider.gameObject.SetActive(false); UnityEngine.Object.Destroy(collider.gameObject); }
+                if (collider) { collider.enabled = false; collider.gameObject.SetActive(false); UnityEngine.Object.Destroy(collider.gameObject); }
             attachments.Clear();
-            if ((bool)bag) { bag.enabled = false; UnityEngine.Object.Destroy(bag); }
-            if ((bool)bedroll) { bedroll.enabled = false; UnityEngine.Object.Destroy(bedroll); }
-            foreach (var collider in hidden) if ((bool)collider) collider.enabled = true;
+            if (bag) { bag.enabled = false; UnityEngine.Object.Destroy(bag); }
+            if (bedroll) { bedroll.enabled = false; UnityEngine.Object.Destroy(bedroll); }
+            foreach (var collider in hidden) if (collider) collider.enabled = true;
             hidden.Clear();
-            if ((bool)floating) FloatingCollider?.SetValue(floating, floatingCollider);
-            if ((bool)shapes) { shapes.gameObject.SetActive(false); UnityEngine.Object.Destroy(shapes.gameObject); shapes = null; }
-            if ((bool)surface) UnityEngine.Object.Destroy(surface);
+            if (floating) FloatingColliderField?.SetValue(floating, floatingCollider);
+            if (shapes) { shapes.gameObject.SetActive(false); UnityEngine.Object.Destroy(shapes.gameObject); shapes = null; }
+            if (surface) UnityEngine.Object.Destroy(surface);
         }
         private void OnDestroy()
         {

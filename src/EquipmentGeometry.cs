@@ -13,7 +13,7 @@ namespace OctoPack
             // Render queue 2450 is Unity's AlphaTest limit, so anything after it in the
             // transparent range is not treated as solid.
             foreach (var m in r.sharedMaterials)
-                if ((bool)m && m.shader && m.renderQueue <= 2450 &&
+                if (m && m.shader && m.renderQueue <= 2450 &&
                     m.shader.name.IndexOf("particle", System.StringComparison.OrdinalIgnoreCase) < 0 &&
                     m.shader.name.IndexOf("glow", System.StringComparison.OrdinalIgnoreCase) < 0 &&
                     m.GetTag("RenderType", false, "").IndexOf("transparent", System.StringComparison.OrdinalIgnoreCase) < 0)
@@ -22,20 +22,20 @@ namespace OctoPack
         }
         internal static List<Renderer> BodyRenderers(Transform item)
         {
-            var owned = new List<Renderer>();
+            var solid = new List<Renderer>();
             var all = new List<Renderer>();
             foreach (var r in item.GetComponentsInChildren<Renderer>(true))
             {
                 var sr = r as SkinnedMeshRenderer;
                 var mf = r.GetComponent<MeshFilter>();
-                var usable = (bool)sr && sr.sharedMesh || (r is MeshRenderer && mf && mf.sharedMesh);
+                var usable = sr && sr.sharedMesh || (r is MeshRenderer && mf && mf.sharedMesh);
                 if (!usable) continue;
                 all.Add(r);
-                if (Solid(r)) owned.Add(r);
+                if (Solid(r)) solid.Add(r);
             }
             // If no renderer counts as solid, every usable renderer is returned so callers still
             // have a shape; the list may still be empty.
-            return owned.Count > 0 ? owned : all;
+            return solid.Count > 0 ? solid : all;
         }
     }
 }

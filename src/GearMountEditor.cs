@@ -12,7 +12,7 @@ namespace OctoPack
     {
         private static BackpackPlugin plugin; private static Harmony harmony; private static GearEditorSurface surface;
         private static ConfigEntry<bool> enabled; private static ConfigEntry<KeyboardShortcut> key;
-        private static int index, page, scope = 1; private static GearMount selected; private static GearEditorEdits edits; private static float step = .01f, angleStep = 1;
+        private static int index, page; private static GearEditScope scope = GearEditScope.Weapon; private static GearMount selected; private static GearEditorEdits edits; private static float step = .01f, angleStep = 1;
         private static string status = ""; private static GameObject marker; private static Type gui, cursor, input; private static object oldLock, oldVisible; private static bool cursorOwned;
         private static readonly List<Material> markerMaterials = new List<Material>();
         private static readonly Dictionary<string, MethodInfo> guiMethods = new Dictionary<string, MethodInfo>();
@@ -32,10 +32,8 @@ namespace OctoPack
                 // below.
                 var take = AccessTools.Method(typeof(Player), "TakeInput") ?? throw new MissingMethodException("Player.TakeInput");
                 harmony.Patch(take, prefix: new HarmonyMethod(typeof(GearMountEditor), nameof(TakeInput)));
-                var camera = AccessTools.Method(typeof(PlayerController), "TakeInput");
-                harmony.Patch(camera, prefix: new HarmonyMethod(typeof(GearMountEditor), nameof(ControllerInput)));
-                var gate = AccessTools.Method(typeof(GameCamera), "UpdateMouseCapture");
-                harmony.Patch(gate, prefix: new HarmonyMethod(typeof(GearMountEditor), nameof(MouseCapture)));
+                harmony.Patch(AccessTools.Method(typeof(PlayerController), "TakeInput"), prefix: new HarmonyMethod(typeof(GearMountEditor), nameof(ControllerInput)));
+                harmony.Patch(AccessTools.Method(typeof(GameCamera), "UpdateMouseCapture"), prefix: new HarmonyMethod(typeof(GearMountEditor), nameof(MouseCapture)));
                 surface = p.gameObject.AddComponent<GearEditorSurface>();
             }
             catch (Exception e)
@@ -117,13 +115,13 @@ namespace OctoPack
         }
         internal static void ChangeValue<T>(ConfigEntry<T> entry, T value) { if (edits.ChangeValue(entry, value, Time.realtimeSinceStartup)) status = "Updated " + entry.Definition.Section + " / " + entry.Definition.Key; }
         private static void Save() { edits?.Save(); }
-        private static GearPlacementConfig.Entries Entries() { return selected.EditorBinding.EditTarget((GearEditScope)scope); }
+        private static GearPlacementConfig.Entries Entries() { return selected.EditorBinding.EditTarget(scope); }
         private static MethodInfo Gui(string name, params Type[] signature)
         {
             // Methods are cached by name and argument count, so each name is used with only one
             // signature per count.
-            var key = name + "/" + signature.Length;
-            if (!guiMethods.TryGetValue(key, out var m)) { m = AccessTools.Method(gui, name, signature) ?? throw new MissingMethodException("UnityEngine.GUI." + name); guiMethods[key] = m; }
+            var cacheKey = name + "/" + signature.Length;
+            if (!guiMethods.TryGetValue(cacheKey, out var m)) { m = AccessTools.Method(gui, name, signature) ?? throw new MissingMethodException("UnityEngine.GUI." + name); guiMethods[cacheKey] = m; }
             return m;
         }
         private static void Label(float x, float y, float w, string text)
@@ -148,11 +146,11 @@ namespace OctoPack
                 if (Button(465, 118, 70, "Next")) { index = (index + 1) % mounts.Count; selected = mounts[index]; }
                 // Side scope exists only for paired weapons. Otherwise it falls back to this
                 // weapon.
-                var binding = selected.EditorBinding; if (binding.Whole == null && scope == 2) scope = 1;
+                var binding = selected.EditorBinding; if (binding.Whole == null && scope == GearEditScope.Side) scope = GearEditScope.Weapon;
                 Label(112, 121, 345, binding.Prefab + (binding.Side.Length > 0 ? " / " + binding.Side : "") + "  (" + (index + 1) + "/" + mounts.Count + ")");
-                if (Button(33, 155, 160, (scope == 0 ? "✓ " : "") + "All " + binding.GroupName)) scope = 0;
-                if (Button(200, 155, 160, (scope == 1 ? "✓ " : "") + "Only this weapon")) scope = 1;
-                if (binding.Whole != null && Button(367, 155, 168, (scope == 2 ? "✓ " : "") + "Only " + binding.Side + " piece")) scope = 2;
+                if (Button(33, 155, 160, (scope == GearEditScope.Group ? "✓ " : "") + "All " + binding.GroupName)) scope = GearEditScope.Group;
+                if (Button(200, 155, 160, (scope == GearEditScope.Weapon ? "✓ " : "") + "Only this weapon")) scope = GearEditScope.Weapon;
+                if (binding.Whole != null && Button(367, 155, 168, (scope == GearEditScope.Side ? "✓ " : "") + "Only " + binding.Side + " piece")) scope = GearEditScope.Side;
                 var target = Entries();
                 Label(33, 190, 495, target.Offset.Definition.Section);
                 if (Button(33, 216, 160, (page == 0 ? "✓ " : "") + "Placement")) page = 0;

@@ -18,7 +18,7 @@ namespace OctoPack
         private const string Pack = "OctoPack.GravePack.v1";
         private const string Selected = "OctoPack.GraveSelected.v1";
         private const string Lantern = "OctoPack_addon_Lantern.Item.v1";
-        private const string LampWanted = "OctoPack_addon_Lantern.Equipped.v1";
+        private const string LanternWanted = "OctoPack_addon_Lantern.Equipped.v1";
         private const string Arm = "OctoPack_addon_LanternArm.Item.v1";
         private const string ArmWanted = "OctoPack_addon_LanternArm.Equipped.v1";
         private const string Camp = "OctoPack_addon_Camping.Item.v1";
@@ -143,10 +143,10 @@ namespace OctoPack
                 var saved = new List<ItemDrop.ItemData>(); var requested = new Dictionary<ItemDrop.ItemData, int>();
                 foreach (ItemDrop.ItemData item in items) if (inv.ContainsItem(item) && Own(item, id) && item.m_customData.TryGetValue(Cell, out string index) && int.TryParse(index, out int value)) { saved.Add(item); requested[item] = value; }
                 if (saved.Count == 0) return;
-                var stable = new HashSet<ItemDrop.ItemData>(saved); var occupied = new HashSet<int>();
+                var tagged = new HashSet<ItemDrop.ItemData>(saved); var occupied = new HashSet<int>();
                 // Cells held by untagged items are reserved first, so restored items never land on
                 // top of them.
-                foreach (ItemDrop.ItemData item in items) if (!stable.Contains(item))
+                foreach (ItemDrop.ItemData item in items) if (!tagged.Contains(item))
                 { Position(item, out int x, out int y); if (x >= 0 && x < width && y >= baseline) occupied.Add((y - baseline) * width + x); }
                 var assignment = new Dictionary<ItemDrop.ItemData, int>();
                 // First pass: each item gets its saved cell when that cell is free and inside the
@@ -180,7 +180,7 @@ namespace OctoPack
         }
         private static string Wanted(ItemDrop.ItemData item)
         {
-            return item.m_customData.ContainsKey(Lantern) ? LampWanted
+            return item.m_customData.ContainsKey(Lantern) ? LanternWanted
                 : item.m_customData.ContainsKey(Arm) ? ArmWanted
                 : item.m_customData.ContainsKey(Camp) ? CampWanted
                 : null;

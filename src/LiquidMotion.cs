@@ -19,7 +19,7 @@ namespace OctoPack
             // Valheim's visual cadence is irregular. Use 120 Hz substeps so
             // separate clients do not settle at different amplitudes.
             int substeps = (int)Math.Ceiling(dt * 120);
-            // 1/60 s makes 2 substeps of 1/240 s each.
+            // 1/60 s makes 2 substeps of 1/120 s each.
             double h = dt / substeps;
             targetX = Clamp(targetX); targetZ = Clamp(targetZ);
             for (int i = 0; i < substeps; i++)

@@ -165,8 +165,7 @@ internal sealed class PackArmorStand : MonoBehaviour {
         if (string.IsNullOrEmpty(data)) {
             encoded = data; item = null; if (visual) Destroy(visual); visual = null; return;
         }
-        var decoded = Decode(data);
-        item = decoded; encoded = data;
+        item = Decode(data); encoded = data;
     }
     /// <summary>
     /// Passed to the visual as its commit callback, and only on the owner, to write changes made to
@@ -297,7 +296,7 @@ internal static class PackCargo {
         internal Inventory Contents; internal readonly Dictionary<ItemDrop.ItemData, Vector2i> Positions = new Dictionary<ItemDrop.ItemData, Vector2i>();
     }
     /// <summary>
-    /// Clones the worn pack with the inventory rows below the base rows (shifted up by baseSlots),
+    /// Clones the worn pack with the inventory rows below the base rows (shifted up by baseRows),
     /// plus its accessories. Accessories are tagged with their home cell "x:y" and packed into rows
     /// after the attached items. Example: width 8, 3 accessories, height 2 gives rows 2 and 3 at x
     /// 0..2 of row 2, and height becomes 3.
@@ -305,20 +304,20 @@ internal static class PackCargo {
     internal static Snapshot Capture(Player player, ItemDrop.ItemData pack) {
         PortablePacks.Prepare(player);
         var snapshot = new Snapshot { Pack = pack.Clone() };
-        int baseSlots = BackpackInventory.BaseRows(player), width = player.GetInventory().GetWidth();
+        int baseRows = BackpackInventory.BaseRows(player), width = player.GetInventory().GetWidth();
         // Minimum height is the tier's slot count rounded up to whole rows. For example, 10 slots
         // at width 8 gives 2.
         int height = Math.Max(1, (PackUpgradePolicy.Slots(PackItems.Tier(pack)) + width - 1) / width);
         var items = new List<ItemDrop.ItemData>();
         int recovered = 0;
         foreach (var it in player.GetInventory().GetAllItems()) {
-            bool attached = it.m_gridPos.y >= baseSlots && !BackpackInventory.EquipmentItem(player, it);
+            bool attached = it.m_gridPos.y >= baseRows && !BackpackInventory.EquipmentItem(player, it);
             if (!attached && !PortablePacks.Accessory(player, it)) continue;
             if (Loaded(it)) throw new InvalidOperationException("A loaded backpack cannot be stored in another backpack.");
             var item = it.Clone();
             if (attached) {
                 item.m_customData.Remove(Home);
-                item.m_gridPos = new Vector2i(it.m_gridPos.x, it.m_gridPos.y - baseSlots);
+                item.m_gridPos = new Vector2i(it.m_gridPos.x, it.m_gridPos.y - baseRows);
                 height = Math.Max(height, item.m_gridPos.y + 1);
             } else {
                 item.m_customData[Home] = it.m_gridPos.x + ":" + it.m_gridPos.y;
@@ -347,13 +346,13 @@ internal static class PackCargo {
     internal static RestorePlan Plan(Player player, ItemDrop.ItemData pack) {
         var plan = new RestorePlan { Contents = Open(pack) };
         if (plan.Contents.GetAllItems().Count == 0) return plan;
-        int width = player.GetInventory().GetWidth(), baseSlots = BackpackInventory.BaseRows(player);
-        int accessoryRows = PackUpgradePolicy.Slots(PackItems.Tier(pack));
+        int width = player.GetInventory().GetWidth(), baseRows = BackpackInventory.BaseRows(player);
+        int accessorySlots = PackUpgradePolicy.Slots(PackItems.Tier(pack));
         var occupied = new HashSet<int>();
         foreach (var it in player.GetInventory().GetAllItems()) if (!BackpackInventory.EquipmentItem(player, it)) occupied.Add(it.m_gridPos.y * width + it.m_gridPos.x);
         foreach (var it in plan.Contents.GetAllItems()) {
             if (it.m_customData.ContainsKey(Home)) continue;
-            int x = it.m_gridPos.x, y = baseSlots + it.m_gridPos.y;
+            int x = it.m_gridPos.x, y = baseRows + it.m_gridPos.y;
             if (x >= width || !occupied.Add(y * width + x)) throw new InvalidOperationException("Free the backpack recovery cells before picking up this pack.");
             plan.Positions[it] = new Vector2i(x, y);
         }
@@ -364,14 +363,14 @@ internal static class PackCargo {
             // An accessory goes back to its home cell when that cell is inside the base rows and
             // free. Otherwise it takes the first free base cell, and after that the first free
             // accessory slot.
-            if (cell.Length == 2 && int.TryParse(cell[0], out x) && int.TryParse(cell[1], out y) && x >= 0 && x < width && y >= 0 && y < baseSlots && !occupied.Contains(y * width + x)) {
+            if (cell.Length == 2 && int.TryParse(cell[0], out x) && int.TryParse(cell[1], out y) && x >= 0 && x < width && y >= 0 && y < baseRows && !occupied.Contains(y * width + x)) {
                 occupied.Add(y * width + x); plan.Positions[it] = new Vector2i(x, y); continue;
             }
             bool found = false;
-            for (int cellIndex = 0; cellIndex < baseSlots * width && !found; cellIndex++) if (occupied.Add(cellIndex)) { plan.Positions[it] = new Vector2i(cellIndex % width, cellIndex / width); found = true; }
-            for (int accessoryCell = 0; accessoryCell < accessoryRows && !found; accessoryCell++) {
-                int cellIndex = baseSlots * width + accessoryCell;
-                if (occupied.Add(cellIndex)) { plan.Positions[it] = new Vector2i(accessoryCell % width, baseSlots + accessoryCell / width); found = true; }
+            for (int cellIndex = 0; cellIndex < baseRows * width && !found; cellIndex++) if (occupied.Add(cellIndex)) { plan.Positions[it] = new Vector2i(cellIndex % width, cellIndex / width); found = true; }
+            for (int accessoryCell = 0; accessoryCell < accessorySlots && !found; accessoryCell++) {
+                int cellIndex = baseRows * width + accessoryCell;
+                if (occupied.Add(cellIndex)) { plan.Positions[it] = new Vector2i(accessoryCell % width, baseRows + accessoryCell / width); found = true; }
             }
             if (!found) throw new InvalidOperationException("Free a slot for this pack's attached accessory before picking it up.");
         }

@@ -30,8 +30,8 @@ internal sealed class RigidPackPart
             {
                 // Requires matching single-bone ownership on all three corners, or else a triangle
                 // would be moved by a bone that does not drive every vertex.
-                int bone = Single(weights[triangles[i]]);
-                if (bone != Single(weights[triangles[i + 1]]) || bone != Single(weights[triangles[i + 2]]))
+                int bone = OwningBone(weights[triangles[i]]);
+                if (bone != OwningBone(weights[triangles[i + 1]]) || bone != OwningBone(weights[triangles[i + 2]]))
                     bone = -1;
                 if (!grouped.ContainsKey(bone)) grouped[bone] = new List<int>();
                 grouped[bone].Add(triangles[i]); grouped[bone].Add(triangles[i + 1]); grouped[bone].Add(triangles[i + 2]);
@@ -74,7 +74,7 @@ internal sealed class RigidPackPart
     /// A vertex counts as owned by a bone only when weight0 is about 1 and the others about 0;
     /// anything else returns -1.
     /// </summary>
-    static int Single(BoneWeight w) => w.weight0 > .9999f && w.weight1 < .0001f && w.weight2 < .0001f &&
+    static int OwningBone(BoneWeight w) => w.weight0 > .9999f && w.weight1 < .0001f && w.weight2 < .0001f &&
         w.weight3 < .0001f ? w.boneIndex0 : -1;
 }
 

@@ -36,9 +36,8 @@ namespace OctoPack
             var points = new List<Vector3>();
             var ids = new Dictionary<Vector3Int, int>();
             var parent = new List<int>();
-            Func<int,int> find=null;
             // Union-find with path halving. Each point starts as its own root.
-            find = (i) => { while (parent[i] != i) { parent[i] = parent[parent[i]]; i = parent[i]; } return i; };
+            Func<int,int> find = (i) => { while (parent[i] != i) { parent[i] = parent[parent[i]]; i = parent[i]; } return i; };
             Func<Vector3,int> point = (p) =>
             {
                 // Positions are welded on a 1e-5 grid, so vertices that are split only by seams or
@@ -84,9 +83,9 @@ namespace OctoPack
             foreach (var kv in sum) center[kv.Key] = kv.Value / count[kv.Key];
             // Each island is represented by its centroid, weighted by its welded point count,
             // which is what the two-way grouping works on.
-            var islandIds = new List<int>(center.Keys); var points2 = new double[islandIds.Count][]; var weights=new int[islandIds.Count];
-            for (int i=0;i<islandIds.Count;i++) { var p=center[islandIds[i]]; points2[i]=new double[]{p.x,p.y,p.z}; weights[i]=count[islandIds[i]]; }
-            var groups = PairIslands.Group(points2, weights);
+            var islandIds = new List<int>(center.Keys); var centroids = new double[islandIds.Count][]; var weights=new int[islandIds.Count];
+            for (int i=0;i<islandIds.Count;i++) { var p=center[islandIds[i]]; centroids[i]=new double[]{p.x,p.y,p.z}; weights[i]=count[islandIds[i]]; }
+            var groups = PairIslands.Group(centroids, weights);
             if (groups == null) return null;
             var side = new Dictionary<int,int>(); for(int i=0;i<islandIds.Count;i++) side[islandIds[i]]=groups[i];
             var lists = new[] { new List<Face>(), new List<Face>() };
@@ -161,7 +160,7 @@ namespace OctoPack
             var meshes = new List<MeshRenderer>();
             var sides = new List<int>();
             // Set to false as soon as any renderer lacks a side name on its path up to the source.
-            bool geometrically = true;
+            bool allSidesNamed = true;
             foreach (var r in source.GetComponentsInChildren<MeshRenderer>(true))
             {
                 var filter = r.GetComponent<MeshFilter>();
@@ -172,10 +171,10 @@ namespace OctoPack
                 for (var t=r.transform;t && t!=source;t=t.parent)
                     if ((side=PairSide(t.name)) >= 0) break;
                 sides.Add(side);
-                if (side < 0) geometrically = false;
+                if (side < 0) allSidesNamed = false;
             }
             if (meshes.Count < 2) return null;
-            if (!geometrically)
+            if (!allSidesNamed)
             {
                 // Without side names, only two renderers sharing one mesh at
                 // distinct centres count as a pair.
@@ -241,11 +240,11 @@ namespace OctoPack
             foreach(var r in source.GetComponentsInChildren<Renderer>(true)) if(!(r is MeshRenderer)&&!(r is SkinnedMeshRenderer)&&!r.transform.IsChildOf(Right)&&!r.transform.IsChildOf(Left)) candidates.Add(r.transform);
             foreach(var t in candidates)
             {
-                bool shadow=false;
+                bool nested=false;
                 // A candidate nested under another candidate moves together with that ancestor, so
                 // it is not reparented on its own.
-                for(var p=t.parent;p&&p!=source;p=p.parent) if(candidates.Contains(p)) { shadow=true; break;}
-                if(shadow) continue;
+                for(var p=t.parent;p&&p!=source;p=p.parent) if(candidates.Contains(p)) { nested=true; break;}
+                if(nested) continue;
                 effects.Add(new EffectHome{Transform=t,Parent=t.parent,Position=t.localPosition,Rotation=t.localRotation,Scale=t.localScale});
                 int target=(t.position-centers[0]).sqrMagnitude<=(t.position-centers[1]).sqrMagnitude?0:1;
                 t.SetParent(roots[target],true);

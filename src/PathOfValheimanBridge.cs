@@ -35,7 +35,7 @@ internal static class PathOfValheimanBridge
                 if (api != null && rows != null)
                 {
                     MethodInfo isOwner = AccessTools.Method(rows, "Owns", [typeof(Inventory)]);
-                    MethodInfo rows_ = AccessTools.Method(api, "BackpackRows", [typeof(Player)]);
+                    MethodInfo backpackRows = AccessTools.Method(api, "BackpackRows", [typeof(Player)]);
                     MethodInfo set = AccessTools.Method(api, "SetBackpackRows", [typeof(Player), typeof(int)]);
                     cell = AccessTools.Method(api, "IsCellPosition");
                     MethodInfo talentRows = AccessTools.Method(rows, "get_TalentRows");
@@ -44,11 +44,11 @@ internal static class PathOfValheimanBridge
                     UsedVisible = AccessTools.Method(rows, "UsedVisible", [typeof(Inventory)]);
                     // All members must resolve before any delegate is built, so Present is true
                     // only when every call below can be made.
-                    if (isOwner != null && rows_ != null && set != null && cell != null && talentRows != null
+                    if (isOwner != null && backpackRows != null && set != null && cell != null && talentRows != null
                         && applied != null && TalentResize != null && UsedVisible != null)
                     {
                         owns = (Func<Inventory, bool>)Delegate.CreateDelegate(typeof(Func<Inventory, bool>), isOwner);
-                        visible = (Func<Player, int>)Delegate.CreateDelegate(typeof(Func<Player, int>), rows_);
+                        visible = (Func<Player, int>)Delegate.CreateDelegate(typeof(Func<Player, int>), backpackRows);
                         resize = (Func<Player, int, bool>)Delegate.CreateDelegate(typeof(Func<Player, int, bool>), set);
                         talent = (Func<int>)Delegate.CreateDelegate(typeof(Func<int>), talentRows);
                     }

@@ -85,8 +85,8 @@ namespace OctoPack
       // one bind to the next.
       item.m_customData.TryGetValue("OctoPack.Contents.v1",out var cargo);
       item.m_customData.TryGetValue("OctoPack.Accessories.v1",out var accessory);
-      item.m_customData.TryGetValue("OctoPack.WorldContacts.v1",out var profile);
-      item.m_customData.TryGetValue("OctoPack.WorldContactPose.v1",out var pose);
+      item.m_customData.TryGetValue(PortableContactProfile.DataKey,out var profile);
+      item.m_customData.TryGetValue(PortableContactProfile.PoseKey,out var pose);
       var changed=Item!=item||this.cargo!=cargo||this.accessories!=accessory
         ||contactProfile!=profile||contactPose!=pose
         ||save!=commit;
@@ -160,8 +160,8 @@ namespace OctoPack
       save();
       Item.m_customData.TryGetValue("OctoPack.Contents.v1",out cargo);
       Item.m_customData.TryGetValue("OctoPack.Accessories.v1",out accessories);
-      Item.m_customData.TryGetValue("OctoPack.WorldContacts.v1",out contactProfile);
-      Item.m_customData.TryGetValue("OctoPack.WorldContactPose.v1",out contactPose);
+      Item.m_customData.TryGetValue(PortableContactProfile.DataKey,out contactProfile);
+      Item.m_customData.TryGetValue(PortableContactProfile.PoseKey,out contactPose);
     }
     void Release(Hooks value)
     {

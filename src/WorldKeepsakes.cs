@@ -48,9 +48,9 @@ internal sealed class WorldKeepsakes : IDisposable
             // Slot 3 hangs from the roll transform, so it follows that transform rather than the
             // plain parent.
             mounts[i].SetParent(i == 3 ? roll : parent, false);
-            var item = plugin.Keepsakes.Approved.Models[i];
-            if (item != null)
-                item.Attach(mounts[i], renderers, layer);
+            var model = plugin.Keepsakes.Approved.Models[i];
+            if (model != null)
+                model.Attach(mounts[i], renderers, layer);
             else
                 Add(mountObject, i == 2 ? plugin.Bonemass.Body : plugin.Egg.Shell,
                     i == 2 ? plugin.Bonemass.Material : plugin.Egg.Material, renderers);
@@ -69,7 +69,7 @@ internal sealed class WorldKeepsakes : IDisposable
                 if (i == 4)
                 {
                     // Slot 4 assumes an approved model exists; a null model here throws.
-                    foreach (var part in item.Parts)
+                    foreach (var part in model.Parts)
                         points.AddRange(part.Mesh.vertices);
                 }
                 else

@@ -156,11 +156,11 @@ namespace OctoPack
             {
                 var state = value.Contents.Invoke(null, new object[] { item });
                 if (state == null || !(bool)value.Valid.GetValue(state)) { Clear(); return; }
-                var cargo = value.Inventory.GetValue(state) as Inventory;
-                if (cargo == null) { Clear(); return; }
+                var arrowInventory = value.Inventory.GetValue(state) as Inventory;
+                if (arrowInventory == null) { Clear(); return; }
                 if (model)
                 {
-                    value.Bind.Invoke(arrows, new object[] { cargo });
+                    value.Bind.Invoke(arrows, new object[] { arrowInventory });
                     return;
                 }
                 // The stage carries the parent's layer so the model renders with the character.
@@ -178,7 +178,7 @@ namespace OctoPack
                 model.localScale = Vector3.one * (float)value.Scale.GetValue(pose);
                 model.gameObject.layer = parent.gameObject.layer;
                 arrows = model.gameObject.AddComponent(value.Arrows);
-                value.Bind.Invoke(arrows, new object[] { cargo });
+                value.Bind.Invoke(arrows, new object[] { arrowInventory });
                 owner = value.Instance.GetValue(null) as UnityEngine.Object;
                 sway = value.Sway.GetValue(owner) as ConfigEntry<bool>;
                 motion = sway == null || sway.Value;
