@@ -77,7 +77,7 @@ internal static class BackpackInventory
         Add(h, AccessTools.Method(typeof(Player), "Save", new[] { typeof(ZPackage) }), "BeforePlayerSave", null);
         // The finalizer clears protectedEquipmentRows even if the resize throws, so a stale
         // override can never leak into a later resize.
-        h.Patch(AccessTools.Method(typeof(Player), "SetInventorySize", new[] { typeof(int) }), new HarmonyMethod(typeof(BackpackInventory), nameof(SetPlayerRows)) { priority = Priority.First, before = new[] { "randyknapp.mods.equipmentandquickslots", "treextr.pathofvalheiman" } }, Ordered("AfterPlayerRows"), finalizer: new HarmonyMethod(typeof(BackpackInventory), nameof(FinishPlayerRows)));
+        h.Patch(AccessTools.Method(typeof(Player), "SetInventorySize", new[] { typeof(int) }), new HarmonyMethod(typeof(BackpackInventory), nameof(SetPlayerRows)) { priority = Priority.First, before = new[] { EquipmentSlotsBridge.Guid, "treextr.pathofvalheiman" } }, Ordered("AfterPlayerRows"), finalizer: new HarmonyMethod(typeof(BackpackInventory), nameof(FinishPlayerRows)));
         Add(h, AccessTools.Method(typeof(Inventory), "SetHeight", new[] { typeof(int) }), "SetInventoryHeight", null);
         if (EquipmentSlotsBridge.Present)
         {
@@ -110,7 +110,7 @@ internal static class BackpackInventory
         if (target == null) throw new System.MissingMethodException("Required backpack inventory hook missing");
         h.Patch(target, before == null ? null : Ordered(before), after == null ? null : Ordered(after));
     }
-    private static HarmonyMethod Ordered(string name) => new HarmonyMethod(typeof(BackpackInventory), name) { priority = Priority.Last, after = new[] { "randyknapp.mods.equipmentandquickslots", "treextr.pathofvalheiman" } };
+    private static HarmonyMethod Ordered(string name) => new HarmonyMethod(typeof(BackpackInventory), name) { priority = Priority.Last, after = new[] { EquipmentSlotsBridge.Guid, "treextr.pathofvalheiman" } };
 
     /// <summary>
     /// Creates state on first use. The initial base height comes from whichever other mod currently

@@ -35,7 +35,7 @@ internal static class BackpackPanel {
     if(Mathf.Abs(dx)<1){dx=first.rect.width;}if(Mathf.Abs(dy)<1){dy=-first.rect.height;}
     // Bounds start at the infinities so the first corner sets them; gap pushes backpack rows 42
     // units below the base rows.
-    int extra_rows=Math.Max(0,visibleHeight-baseHeight);float gap=42;Vector2 min=new Vector2(float.PositiveInfinity,float.PositiveInfinity),max=new Vector2(float.NegativeInfinity,float.NegativeInfinity);Vector3[] corners=view.Corners;
+    int extraRows=Math.Max(0,visibleHeight-baseHeight);float gap=42;Vector2 min=new Vector2(float.PositiveInfinity,float.PositiveInfinity),max=new Vector2(float.NegativeInfinity,float.NegativeInfinity);Vector3[] corners=view.Corners;
     // Only rows from baseHeight up to visibleHeight are moved and restyled to match the first
     // cell's button colors and image.
     foreach(object element in cells){Vector2Int p=Position(element);if(p.y<baseHeight||p.y>=visibleHeight){continue;}RectTransform rect=((Component)element).transform as RectTransform;if(!rect){continue;}rect.anchoredPosition=new Vector2(origin.x+p.x*dx,origin.y+p.y*dy-gap);rect.GetWorldCorners(corners);foreach(Vector3 corner in corners){Vector2 local=panelParent.InverseTransformPoint(corner);min=Vector2.Min(min,local);max=Vector2.Max(max,local);}object button=AccessTools.Field(element.GetType(),"m_button").GetValue(element);Set(button,"colors",Get(firstButton,"colors"));object graphic=Get(button,"targetGraphic");if(graphic!=null){CopyImage(graphic,Get(firstButton,"targetGraphic"),true);Set(graphic,"color",Get(Get(firstButton,"colors"),"normalColor"));}}
@@ -43,7 +43,7 @@ internal static class BackpackPanel {
     // cloned from the amount label to reuse its font.
     if(!view.Panel){view.Panel=Image("OctoPackPanel",panelParent,Color.white);view.Panel.SetAsFirstSibling();Component sampleLabel=firstAmount as Component;if((object)sampleLabel!=null){GameObject labelObject=UnityEngine.Object.Instantiate(sampleLabel.gameObject,view.Panel);labelObject.name="OctoPackLabel";labelObject.SetActive(true);view.Label=labelObject.transform as RectTransform;Component label=labelObject.GetComponent(sampleLabel.GetType());Set(label,"enabled",true);Set(label,"enableAutoSizing",false);Set(label,"text","BACKPACK");Set(label,"fontSize",20f);Set(label,"color",Color.white);Set(label,"raycastTarget",false);PropertyInfo alignment=label.GetType().GetProperty("alignment");if(alignment!=null){string value=Enum.IsDefined(alignment.PropertyType,"Center")?"Center":Enum.IsDefined(alignment.PropertyType,"MiddleCenter")?"MiddleCenter":null;if(value!=null){alignment.SetValue(label,Enum.Parse(alignment.PropertyType,value),null);}}}}
     // Panel hides when no extra rows are visible.
-    if(view.Panel.parent!=panelParent){view.Panel.SetParent(panelParent,false);}view.Panel.gameObject.SetActive(extra_rows>0);if(extra_rows==0){return;}
+    if(view.Panel.parent!=panelParent){view.Panel.SetParent(panelParent,false);}view.Panel.gameObject.SetActive(extraRows>0);if(extraRows==0){return;}
     object background=Background();Component image=view.Panel.GetComponent(ImageType());CopyImage(image,background,false);Set(image,"enabled",true);Set(image,"maskable",false);
     // Size pads the bounds by 20 by 44; for bounds from (0,-200) to (300,0) that is 320 by 244.
     // The +12 on center and -12 on position cancel, so the panel centers on the bounds.
@@ -52,7 +52,7 @@ internal static class BackpackPanel {
     // Drag moves the panel in local space and the backpack cells by the same amount in world
     // space, so they stay aligned.
     BackpackPlugin plugin=BackpackPlugin.Instance;BackpackDrag.Place(view.Panel,plugin.BackpackPanelMoved,plugin.BackpackPanelPosition,delta=>{
-      view.Panel.localPosition+=(Vector3)delta;Vector3 childDelta=panelParent.TransformVector((Vector3)delta);foreach(object element in cells){Vector2Int p=Position(element);if(p.y>=baseHeight&&p.y<visibleHeight&&element is Component component){component.transform.position+=childDelta;}}
+      view.Panel.localPosition+=(Vector3)delta;Vector3 childDelta=panelParent.TransformVector(delta);foreach(object element in cells){Vector2Int p=Position(element);if(p.y>=baseHeight&&p.y<visibleHeight&&element is Component component){component.transform.position+=childDelta;}}
     },(point,camera)=>{
       // Returning false blocks the drag; with the option on, a press on a CryptKey cell lets the
       // item handle the input.
@@ -61,7 +61,7 @@ internal static class BackpackPanel {
       return true;
     },null);
     // Background details are logged once per panel.
-    if(!view.Reported){view.Reported=true;Component renderer=view.Panel.GetComponent(ImageType());Component source=background as Component;Debug.Log("OctoPack UI background: layer="+view.Panel.gameObject.layer+", parentLayer="+(view.Panel.parent as Transform).gameObject.layer+", size="+size+", source="+(source?source.name:"missing")+", sprite="+(Get(renderer,"sprite")??"none")+", overrideSprite="+(Get(renderer,"overrideSprite")??"none")+", color="+Get(renderer,"color")+", enabled="+Get(renderer,"enabled"));}
+    if(!view.Reported){view.Reported=true;Component panelImage=view.Panel.GetComponent(ImageType());Component source=background as Component;Debug.Log("OctoPack UI background: layer="+view.Panel.gameObject.layer+", parentLayer="+(view.Panel.parent as Transform).gameObject.layer+", size="+size+", source="+(source?source.name:"missing")+", sprite="+(Get(panelImage,"sprite")??"none")+", overrideSprite="+(Get(panelImage,"overrideSprite")??"none")+", color="+Get(panelImage,"color")+", enabled="+Get(panelImage,"enabled"));}
   }
 }
 /// <summary>

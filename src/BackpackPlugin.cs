@@ -11,7 +11,7 @@ using UnityEngine.UI;
 
 namespace OctoPack {
     [BepInPlugin("OctoPack","OctoPack","1.7.4")]
-    [BepInDependency("randyknapp.mods.equipmentandquickslots", BepInDependency.DependencyFlags.SoftDependency)]
+    [BepInDependency(EquipmentSlotsBridge.Guid, BepInDependency.DependencyFlags.SoftDependency)]
     [BepInDependency("treextr.pathofvalheiman", BepInDependency.DependencyFlags.SoftDependency)]
     [BepInIncompatibility("Evtemex.Backpack")]
     public sealed class BackpackPlugin:BaseUnityPlugin{

@@ -95,7 +95,7 @@ namespace OctoPack {
     if ((i == 7) && (v < -0.40f || v > -0.18f)) return false;
     if (i == 8 && (v < -0.020f || v > 0.040f)) return false;
     // The remaining pose floats share the same ±3 bound that contact coordinates use.
-    if (i > 8 && Math.Abs(v) > 3.0f) return false;
+    if (i > 8 && Math.Abs(v) > MaxCoordinate) return false;
    }
    return true;
   }

@@ -156,9 +156,9 @@ namespace OctoPack {
   internal static void BeforeTombstone(Player __instance, out ItemDrop.ItemData __state) { GraveLoadout.Capture(__instance); var item = Item(__instance); __state = item; if (item == null) return;
    // y equals the height, one row past the grid, so the pack goes into the tombstone without
    // taking a normal cell.
-   Inventory inv = __instance.GetInventory(); int y = inv.GetHeight(); var moved = item; if (Place(inv, moved, 0, y)) {
+   Inventory inv = __instance.GetInventory(); int y = inv.GetHeight(); if (Place(inv, item, 0, y)) {
     // __state is re-read from the cell so AfterTombstone checks the placed instance.
-    states.GetValue(__instance, _ => new State()).Slot.RemoveItem(moved); __state = inv.GetItemAt(0, y); Save(__instance);
+    states.GetValue(__instance, _ => new State()).Slot.RemoveItem(item); __state = inv.GetItemAt(0, y); Save(__instance);
    } else __state = null; }
   /// <summary>
   /// If the pack is still in the inventory after the tombstone is made, it returns to the slot and
@@ -174,15 +174,15 @@ namespace OctoPack {
    Hook(h, typeof(Humanoid), "IsItemEquiped", typeof(PackEquipment), null, "IsEquipped"); Hook(h, typeof(Inventory), "GetTotalWeight", typeof(PackEquipment), null, "Weight");
    // Death hooks go first and ahead of the named equipment mod, with a finalizer that always runs
    // EndDeath.
-   h.Patch(AccessTools.Method(typeof(Player), "OnDeath"), new HarmonyMethod(typeof(GraveLoadout), "BeginDeath") { priority = Priority.First, before = new[] { "randyknapp.mods.equipmentandquickslots" } }, null, null, new HarmonyMethod(typeof(GraveLoadout), "EndDeath"), null);
+   h.Patch(AccessTools.Method(typeof(Player), "OnDeath"), new HarmonyMethod(typeof(GraveLoadout), "BeginDeath") { priority = Priority.First, before = new[] { EquipmentSlotsBridge.Guid } }, null, null, new HarmonyMethod(typeof(GraveLoadout), "EndDeath"), null);
    h.Patch(AccessTools.Method(typeof(Player), "OnDeath"), new HarmonyMethod(typeof(PerformanceProbe), "Death") { priority = Priority.First }, null, null, null, null);
    Hook(h, typeof(Player), "CreateTombStone", typeof(PackEquipment), "BeforeTombstone", "AfterTombstone");
    Hook(h, typeof(Inventory), "MoveAll", typeof(GraveLoadout), "BeforeMoveAll", "AfterMoveAll");
    h.Patch(AccessTools.Method(typeof(Inventory), "Changed", new Type[] { typeof(bool), typeof(bool) }), null, new HarmonyMethod(typeof(GraveLoadout), "InventoryChanged"), null, null, null);
    // Fit checks wrap the named mod on both sides: BeginFit runs before it and AfterFit runs after
    // it.
-   h.Patch(AccessTools.Method(typeof(TombStone), "EasyFitInInventory"), new HarmonyMethod(typeof(GraveLoadout), "BeginFit") { priority = Priority.First, before = new[] { "randyknapp.mods.equipmentandquickslots" } }, new HarmonyMethod(typeof(GraveLoadout), "AfterFit") { priority = Priority.Last, after = new[] { "randyknapp.mods.equipmentandquickslots" } }, null, new HarmonyMethod(typeof(GraveLoadout), "EndFit"), null);
-   h.Patch(AccessTools.Method(typeof(TombStone), "EasyFitInInventory"), new HarmonyMethod(typeof(GraveLoadout), "CaptureFitWeight") { priority = Priority.Last, after = new[] { "randyknapp.mods.equipmentandquickslots" } }, null, null, null, null);
+   h.Patch(AccessTools.Method(typeof(TombStone), "EasyFitInInventory"), new HarmonyMethod(typeof(GraveLoadout), "BeginFit") { priority = Priority.First, before = new[] { EquipmentSlotsBridge.Guid } }, new HarmonyMethod(typeof(GraveLoadout), "AfterFit") { priority = Priority.Last, after = new[] { EquipmentSlotsBridge.Guid } }, null, new HarmonyMethod(typeof(GraveLoadout), "EndFit"), null);
+   h.Patch(AccessTools.Method(typeof(TombStone), "EasyFitInInventory"), new HarmonyMethod(typeof(GraveLoadout), "CaptureFitWeight") { priority = Priority.Last, after = new[] { EquipmentSlotsBridge.Guid } }, null, null, null, null);
    Hook(h, typeof(InventoryGui), "DoCrafting", typeof(PackItems), "Craft", "AfterCraft");
    h.Patch(AccessTools.Method(typeof(Player), "HaveRequirements", new[] { typeof(Recipe), typeof(bool), typeof(int), typeof(int) }), null, new HarmonyMethod(typeof(PackItems), "Requirements"), null, null, null);
    h.Patch(AccessTools.Method(typeof(Inventory), "CountItems", new[] { typeof(string), typeof(int), typeof(bool) }), null, new HarmonyMethod(typeof(PackItems), "Count"), null, null, null);

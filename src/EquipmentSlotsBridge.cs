@@ -6,14 +6,14 @@ using UnityEngine;
 namespace OctoPack
 {
     /// <summary>
-    /// One namespace-resolved view of EaQ's callable seam. EaQ is optional;
-    /// stock Valheim and non-quick-slot players keep returning default values.
+    /// Reflection access to the static Slots API of the equipment-and-quick-slots add-on. The add-on
+    /// is optional; stock Valheim and non-quick-slot players keep returning default values.
     /// </summary>
     internal static class EquipmentSlotsBridge
     {
         internal const string Guid = "randyknapp.mods.equipmentandquickslots";
         private const string Name = "EquipmentAndQuickSlots.Slots";
-        private static Type type;
+        private static Type slotsType;
         /// <summary>
         /// The type is cached only once found, so until the add-on loads every read scans all
         /// assemblies again.
@@ -22,9 +22,9 @@ namespace OctoPack
         {
             get
             {
-                if (type != null) return type;
+                if (slotsType != null) return slotsType;
                 foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
-                { type = assembly.GetType(Name, false); if (type != null) return type; }
+                { slotsType = assembly.GetType(Name, false); if (slotsType != null) return slotsType; }
                 return null;
             }
         }

@@ -387,12 +387,10 @@ namespace OctoPack
                 // touches the side surface. The half-width is capped at 0.065, with a 0.004 gap.
                 if (revision.Mace || revision.Demolisher || revision.CloseSpear || revision.SideBow || revision.Arbalest || revision.Himmin || revision.ElementAtgeir || revision.BaseAtgeir || revision.SideTool || revision.Grapple || paired)
                 {
-                    Vector3 anchor = grip;
-                    if (revision.Mace || paired) anchor = Item.TransformVector(shaft != null ? shaft.UpperPoint(Item, root.up, 0.82f) : local.center);
-                    if (revision.SideTool) anchor = Item.TransformVector(shaft != null ? shaft.UpperPoint(Item, root.up, 0.82f) : local.center);
-                    if (revision.Grapple) anchor = Item.TransformVector(shaft != null ? shaft.UpperPoint(Item, root.up, 0.55f) : local.center);
-                    if (revision.Arbalest) anchor = Item.TransformVector(local.center);
-                    grip = anchor;
+                    if (revision.Mace || paired) grip = Item.TransformVector(shaft != null ? shaft.UpperPoint(Item, root.up, 0.82f) : local.center);
+                    if (revision.SideTool) grip = Item.TransformVector(shaft != null ? shaft.UpperPoint(Item, root.up, 0.82f) : local.center);
+                    if (revision.Grapple) grip = Item.TransformVector(shaft != null ? shaft.UpperPoint(Item, root.up, 0.55f) : local.center);
+                    if (revision.Arbalest) grip = Item.TransformVector(local.center);
                     Vector3 gripInRoot = root.InverseTransformVector(grip);
                     float side = paired && !rightHand ? -1f : 1f;
                     float halfWidth = 0.012f;

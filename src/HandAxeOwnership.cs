@@ -199,14 +199,14 @@ namespace OctoPack
         private static T[] Select<T>(T[] data, List<int> order) { T[] next = new T[order.Count]; for (int i = 0; i < order.Count; i++) next[i] = data[order[i]]; return next; }
         private static void CopyEffects(Transform held, Transform[] roots, Transform[] hands, Transform rigidFrame)
         {
-            HashSet<Transform> visible = new HashSet<Transform>();
+            HashSet<Transform> effects = new HashSet<Transform>();
             foreach (Renderer renderer in held.GetComponentsInChildren<Renderer>(true))
-                if (!(renderer is MeshRenderer) && !(renderer is SkinnedMeshRenderer)) visible.Add(renderer.transform);
-            foreach (Transform item in visible)
+                if (!(renderer is MeshRenderer) && !(renderer is SkinnedMeshRenderer)) effects.Add(renderer.transform);
+            foreach (Transform item in effects)
             {
                 bool nested = false;
                 for (Transform ancestor = item.parent; ancestor && ancestor != held; ancestor = ancestor.parent)
-                    if (visible.Contains(ancestor)) { nested = true; break; }
+                    if (effects.Contains(ancestor)) { nested = true; break; }
                 // Only the topmost effect object is cloned, because instantiating it already
                 // brings its effect children along.
                 if (nested) continue;

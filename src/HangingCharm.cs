@@ -68,10 +68,10 @@ internal sealed class HangingCharm
         Vector3 f = Vector3.ProjectOnPlane(frame.forward, Vector3.up);
         // Falls back to world forward when the frame points almost straight up or down.
         if (f.sqrMagnitude < .01f) f = Vector3.forward;
-        Quaternion base0 = Quaternion.LookRotation(f.normalized, Vector3.up);
+        Quaternion heading = Quaternion.LookRotation(f.normalized, Vector3.up);
         Vector3 target = new Vector3((float)motion.X, (float)motion.Y, (float)motion.Z);
-        Quaternion target0 = Quaternion.FromToRotation(Vector3.down, target) * base0;
-        if (plugin.PreventPackClipping.Value && plugin.CharmContacts.Value && !Clear(target0))
+        Quaternion targetRotation = Quaternion.FromToRotation(Vector3.down, target) * heading;
+        if (plugin.PreventPackClipping.Value && plugin.CharmContacts.Value && !Clear(targetRotation))
         {
             Vector3 sideways = Vector3.Cross(Vector3.up, f.normalized).normalized;
             Quaternion best = mount.rotation;
@@ -81,7 +81,7 @@ internal sealed class HangingCharm
             // one.
             for (float degrees = 4f; degrees <= 72f; degrees += 4f)
             {
-                Quaternion candidate = Quaternion.AngleAxis(degrees, sideways) * target0;
+                Quaternion candidate = Quaternion.AngleAxis(degrees, sideways) * targetRotation;
                 if (!Clear(candidate)) continue;
                 best = candidate; high = degrees; low = degrees - 4f; found = true; break;
             }
@@ -92,19 +92,19 @@ internal sealed class HangingCharm
                 for (int refine = 0; refine < 10; refine++)
                 {
                     float middle = (low + high) * .5f;
-                    Quaternion candidate = Quaternion.AngleAxis(middle, sideways) * target0;
+                    Quaternion candidate = Quaternion.AngleAxis(middle, sideways) * targetRotation;
                     if (Clear(candidate)) { high = middle; best = candidate; }
                     else low = middle;
                 }
-                target0 = best;
+                targetRotation = best;
             }
-            else target0 = mount.rotation;
-            Vector3 close = target0 * Vector3.down;
+            else targetRotation = mount.rotation;
+            Vector3 close = targetRotation * Vector3.down;
             // Feeds the reachable direction back to the pendulum so the simulation does not keep
             // pushing into the pack.
             motion.Contact(close.x, close.y, close.z);
         }
-        mount.rotation = Quaternion.Slerp(mount.rotation, target0,
+        mount.rotation = Quaternion.Slerp(mount.rotation, targetRotation,
             1f - Mathf.Exp(-dt / plugin.CharmVisualSmoothing.Value));
     }
 

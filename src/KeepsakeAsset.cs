@@ -38,7 +38,7 @@ namespace OctoPack
                 asset.Material = new Material(source) { name = "OctoPack_Keepsakes" };
                 asset.Material.SetTexture("_MainTex", palette);
                 SurfaceDetail.Bind(asset.Material, "Metal", false, true);
-                for (int mesh = 0; mesh < 7; mesh++)
+                for (int index = 0; index < 7; index++)
                 {
                     int count = reader.ReadInt32();
                     // Each mesh is an unindexed triangle list, so the count must be a positive
@@ -59,11 +59,11 @@ namespace OctoPack
                         colours[i] = new(255, 255, 255, 255);
                         indices[i] = i;
                     }
-                    Mesh m = new() { name = "OctoPack_Keepsake_" + BossProgress.Prefabs[mesh] };
+                    Mesh m = new() { name = "OctoPack_Keepsake_" + BossProgress.Prefabs[index] };
                     m.vertices = vertices; m.normals = normals; m.uv = uv;
                     m.colors32 = colours; m.triangles = indices;
                     m.RecalculateTangents(); m.RecalculateBounds();
-                    asset.Meshes[mesh] = m;
+                    asset.Meshes[index] = m;
                 }
                 // Any bytes left after the seventh mesh are treated as corrupt data.
                 if (stream.Position != stream.Length)

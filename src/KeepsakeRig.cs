@@ -110,9 +110,8 @@ namespace OctoPack
                             envelope.AddRange(part.Mesh.vertices);
                     else
                         envelope.AddRange((index == 2 ? plugin.Bonemass.Glass : plugin.Egg.Shell).vertices);
-                    Vector3[] lowestVertices = envelope.ToArray();
                     hangingPhysics[index] = new HangingCharm(t, frame, bedroll, plugin,
-                        index, lowestVertices);
+                        index, envelope.ToArray());
                 }
                 // Mounts start hidden until the boss mask in Tick turns them on.
                 mount.SetActive(false);
@@ -153,10 +152,9 @@ namespace OctoPack
             // surface.
             if (approved != null && i is < 2 or > 4)
             {
-                Quaternion seatRotation = rot;
                 foreach (Vector3 seatSample in approved.SeatPoints)
                 {
-                    Vector3 seated = seatRotation * (seatSample * size);
+                    Vector3 seated = rot * (seatSample * size);
                     surface = Mathf.Min(surface,
                         RearSurface(plugin.Asset.Meshes, u + seated.x, v + seated.y)
                         - seated.z - .003f);
@@ -311,7 +309,7 @@ namespace OctoPack
                     Quaternion.AngleAxis((float)p.Pitch, Vector3.right) *
                     Quaternion.AngleAxis((float)p.Yaw, Vector3.up);
             }
-            float velocity = (float)flat / dt;
+            float velocity = flat / dt;
             liquid.Tick(movement / dt, dt, Mathf.Clamp01(velocity / 5f), phase,
                 Mathf.Max(sprint, 1f + Mathf.Clamp01((velocity - 4f) / 3f) * .35f),
                 plugin.LiquidSlosh.Value && mounts[2].gameObject.activeSelf);

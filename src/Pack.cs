@@ -20,7 +20,7 @@ private static ObjectDB database;
 private static GameObject cache;
 private static Sprite icon;
 private static Texture2D texture;
-private static float next;
+private static float nextTick;
 internal static bool Is(ItemDrop.ItemData item) => item != null && item.m_customData.ContainsKey(Marker);
 /// <summary>
 /// A pack whose marker is not a number reads as tier 0; parsed values are clamped, so the result
@@ -84,8 +84,8 @@ internal static void Tick()
 {
     // Throttled to run at most once every two seconds of real time, whatever the frame rate or
     // pause state.
-    if (Time.realtimeSinceStartup < next) return;
-    next = Time.realtimeSinceStartup + 2f;
+    if (Time.realtimeSinceStartup < nextTick) return;
+    nextTick = Time.realtimeSinceStartup + 2f;
     Ensure();
     Player player = Player.m_localPlayer;
     if (!player) return;
@@ -109,16 +109,16 @@ private static void Ensure()
     ObjectDB objectDb = ObjectDB.instance;
     // A rebuild happens only when the object database has been replaced or the set of eight
     // recipes is incomplete.
-    if (!objectDb || !ZNetScene.instance || (database == objectDb && Recipes.Count == 8)) return;
+    if (!objectDb || !ZNetScene.instance || (database == objectDb && Recipes.Count == Names.Length)) return;
     GameObject original = objectDb.GetItemPrefab("BeltStrength");
     GameObject bench = ZNetScene.instance.GetPrefab("piece_workbench"); CraftingStation station = bench ? bench.GetComponent<CraftingStation>() : null;
     if (!original || !station) return;
     List<ItemDrop> baseIngredients = new(); foreach (string name in new[] { "DeerHide", "LeatherScraps", "BoneFragments", "Resin" }) { GameObject prefab = objectDb.GetItemPrefab(name); if (!prefab) return; baseIngredients.Add(prefab.GetComponent<ItemDrop>()); }
     // Any missing ingredient or boss drop aborts before the old recipes are removed, so a partly
     // loaded world keeps the last full set.
-    ItemDrop[] bossDrops = new ItemDrop[7]; for (int i = 0; i < bossDrops.Length; i++) { bossDrops[i] = MainDrop(BossProgress.Prefabs[i]); if (!bossDrops[i]) return; }
+    ItemDrop[] bossDrops = new ItemDrop[BossProgress.Prefabs.Length]; for (int i = 0; i < bossDrops.Length; i++) { bossDrops[i] = MainDrop(BossProgress.Prefabs[i]); if (!bossDrops[i]) return; }
     DisposeRecipes(); database = objectDb; cache = new GameObject("OctoPack_RecipeTemplates"); cache.SetActive(false); UnityEngine.Object.DontDestroyOnLoad(cache);
-    for (int tier = 0; tier < 8; tier++)
+    for (int tier = 0; tier < Names.Length; tier++)
     {
         // Templates take the prefab name and dropPrefab of the belt, which AfterCraft relies on to
         // find newly crafted packs.

@@ -25,11 +25,11 @@ private static object Get(object o, string name) => o.GetType().GetProperty(name
 private static void Set(object o, string name, object value) => o.GetType().GetProperty(name)?.SetValue(o, value, null);
 private static RectTransform Tab(Component text)
 {
-    RectTransform changed = text.transform.parent as RectTransform;
+    RectTransform candidate = text.transform.parent as RectTransform;
     // Walks up at most three parents looking for a box with an image and a width between 40 and
     // 180, taken to be the tab background.
-    for (int i = 0; i < 3 && changed; i++, changed = changed.parent as RectTransform)
-        if (changed.GetComponent(UI("Image")) && changed.rect.width < 180f && changed.rect.width > 40f) return changed;
+    for (int i = 0; i < 3 && candidate; i++, candidate = candidate.parent as RectTransform)
+        if (candidate.GetComponent(UI("Image")) && candidate.rect.width < 180f && candidate.rect.width > 40f) return candidate;
     return text.transform.parent as RectTransform;
 }
 private static object Field(object o, string n) => HarmonyLib.AccessTools.Field(o.GetType(), n)?.GetValue(o);
@@ -51,7 +51,7 @@ internal static void Draw(InventoryGui gui)
 {
     Player player = Player.m_localPlayer; if (!player || !gui) return;
     InventoryGrid grid = Field(gui, "m_playerGrid") as InventoryGrid; if (!grid) return;
-    Component base0 = Template(grid); if (!base0) return;
+    Component template = Template(grid); if (!template) return;
     Component left = Field(gui, "m_armor") as Component; if (!left) return;
     RectTransform leftTab = Tab(left); if (!leftTab) return;
     Component weight = Field(gui, "m_weight") as Component;
@@ -75,10 +75,10 @@ internal static void Draw(InventoryGui gui)
                 if (copy) copy.gameObject.SetActive(false);
             }
         }
-        GameObject slot = UnityEngine.Object.Instantiate(base0.gameObject, root);
+        GameObject slot = UnityEngine.Object.Instantiate(template.gameObject, root);
         slot.name = "OctoPackEquipSlot";
         cell = slot.transform as RectTransform;
-        slotElement = slot.GetComponent(base0.GetType());
+        slotElement = slot.GetComponent(template.GetType());
         foreach (MonoBehaviour behaviour in slot.GetComponentsInChildren<MonoBehaviour>(true))
             if (!UI("Graphic").IsInstanceOfType(behaviour) && !UI("Selectable").IsInstanceOfType(behaviour) && behaviour.GetType().Name != "UITooltip") behaviour.enabled = false;
         foreach (string name in new[] { "m_amount", "m_quality", "m_queued", "m_selected", "m_noteleport", "m_food", "m_durability", "m_dropFocus" })
@@ -124,8 +124,8 @@ internal static void Draw(InventoryGui gui)
     Set(icon, "overrideSprite", null);
     Set(icon, "enabled", item != null); Set(icon, "color", Color.white); ((Component)icon).gameObject.SetActive(item != null);
     object marker = Field(slotElement, "m_equiped");
-    if (marker is GameObject mark) mark.SetActive(item != null);
-    else if (marker is Component mark2) mark2.gameObject.SetActive(item != null);
+    if (marker is GameObject markObject) markObject.SetActive(item != null);
+    else if (marker is Component markComponent) markComponent.gameObject.SetActive(item != null);
     foreach (Component tooltip in root.GetComponentsInChildren(HarmonyLib.AccessTools.TypeByName("UITooltip"), true))
     {
         HarmonyLib.AccessTools.Field(tooltip.GetType(), "m_topic").SetValue(tooltip, "Pack");

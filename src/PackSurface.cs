@@ -27,8 +27,8 @@ internal static class PackSurface
             // Metallic, emission and normal maps are cleared and their keywords disabled, leaving
             // only the base look. Only Iron keeps a metallic value (0.65); every other name gets
             // 0.
-            foreach (string shared_map in new[] { "_MetallicGlossMap", "_MetalGlossMap", "_MetalTex", "_EmissionMap", "_BumpMap", "_NormalMap", "_BumpTex" })
-                if (material.HasProperty(shared_map)) material.SetTexture(shared_map, null);
+            foreach (string textureProperty in new[] { "_MetallicGlossMap", "_MetalGlossMap", "_MetalTex", "_EmissionMap", "_BumpMap", "_NormalMap", "_BumpTex" })
+                if (material.HasProperty(textureProperty)) material.SetTexture(textureProperty, null);
             material.DisableKeyword("_VALUENOISEVERTEX_ON");
             material.DisableKeyword("_PARALLAXMAP");
             if (material.HasProperty("_ParallaxMap")) material.SetTexture("_ParallaxMap", null);

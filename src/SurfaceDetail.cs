@@ -43,11 +43,11 @@ namespace OctoPack
             bool enabled = e.Enabled();
             float strength = Mathf.Clamp(e.Strength(), 0f, 1.5f);
             // Re-applies only when the toggle or the clamped strength changed, so the
-            // quarter-second Tick does not rewrite material state every time; Last starts as NaN,
-            // but the Applied flag is what forces the first pass.
+            // quarter-second Tick does not rewrite material state every time; LastStrength starts
+            // as NaN, but the Applied flag is what forces the first pass.
             if (e.Applied && enabled == e.LastEnabled &&
-                Mathf.Abs(strength - e.Last) < 0.00001f) { return; }
-            e.Applied = true; e.LastEnabled = enabled; e.Last = strength;
+                Mathf.Abs(strength - e.LastStrength) < 0.00001f) { return; }
+            e.Applied = true; e.LastEnabled = enabled; e.LastStrength = strength;
 
             // Turning off restores the native map, scale and offset captured at registration; a
             // generated map that came with a cloned material is not its own and is cleared.
@@ -92,7 +92,7 @@ namespace OctoPack
             internal Texture Native;
             internal Vector2 NativeScale;
             internal Vector2 NativeOffset;
-            internal bool Applied, LastEnabled; internal float Last = float.NaN;
+            internal bool Applied, LastEnabled; internal float LastStrength = float.NaN;
         }
 
         internal static double Height(string profile, double u, double v)
@@ -257,13 +257,13 @@ namespace OctoPack
         internal static Color32 EncodeTangentNormal(double dx, double dy, bool rgb)
         {
             double length = System.Math.Sqrt(1.0 + dx * dx + dy * dy);
-            var alpha = Encode(-dx / length);
-            var green = Encode(-dy / length);
-            var blue = Encode(1.0 / length);
+            var normalX = Encode(-dx / length);
+            var normalY = Encode(-dy / length);
+            var normalZ = Encode(1.0 / length);
             // The OpenGLES branch stores X, Y, Z in red, green, blue; the other layout puts X in
             // alpha and Y in green with red and blue at 255, the channel pair Unity's normal-map
             // unpacking reads on platforms that use that format.
-            return rgb ? new Color32(alpha, green, blue, 255) : new Color32(255, green, 255, alpha);
+            return rgb ? new Color32(normalX, normalY, normalZ, 255) : new Color32(255, normalY, 255, normalX);
         }
 
         static byte Encode(double n)

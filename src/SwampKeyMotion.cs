@@ -21,7 +21,7 @@ internal sealed class SwampKeyMotion
         vx = nvx; vy = nvy; vz = nvz;
         // Acceleration is limited to 18 units/s² by scaling the vector down, keeping its
         // direction.
-        var accelerationLimit = Math.Sqrt(ox * ox + oy * oy + oz * oz); var scale = accelerationLimit > 18.0 ? 18.0 / accelerationLimit : 1.0;
+        var accelerationMagnitude = Math.Sqrt(ox * ox + oy * oy + oz * oz); var scale = accelerationMagnitude > 18.0 ? 18.0 / accelerationMagnitude : 1.0;
         // Acceleration is smoothed with a 0.1 s time constant; at dt 0.016 the blend is about
         // 0.15.
         var blend = 1.0 - Math.Exp(-dt / .10); ax += (ox * scale - ax) * blend; ay += (oy * scale - ay) * blend; az += (oz * scale - az) * blend;

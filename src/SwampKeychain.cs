@@ -36,10 +36,10 @@ internal sealed class SwampKeychain : IDisposable
         this.owner = owner; this.plugin = plugin; this.frame = frame; this.parent = parent; this.roll = roll;
         packRenderers = renderers; this.layer = layer;
     }
-    private UnityEngine.Transform Node(string name, UnityEngine.Transform owner)
+    private UnityEngine.Transform Node(string name, UnityEngine.Transform parent)
     {
         var g = new GameObject(name) { layer = layer };
-        g.transform.SetParent(owner, false);
+        g.transform.SetParent(parent, false);
         return g.transform;
     }
     internal void Tick(float dt)
@@ -177,8 +177,8 @@ internal sealed class SwampKeychain : IDisposable
         var scale = lastLength / Mathf.Max(0.001f, bounds.size[majorAxis]); visual.localRotation = tangentAlign; visual.localScale = Vector3.one * scale;
         // The hang point sits 40% of the length from the center toward the ring, and the visual is
         // shifted so that point lands on the pivot.
-        var center = bounds.center + ringAxis * (bounds.size[majorAxis] * 0.40f);
-        visual.localPosition = -(tangentAlign * center) * scale;
+        var hangPoint = bounds.center + ringAxis * (bounds.size[majorAxis] * 0.40f);
+        visual.localPosition = -(tangentAlign * hangPoint) * scale;
         // Without readable vertices the eight box corners stand in as contact samples.
         if (points.Count == 0)
             for (var c = 0; c < 8; c++) points.Add(new Vector3((c & 1) == 0 ? bounds.min.x : bounds.max.x, (c & 2) == 0 ? bounds.min.y : bounds.max.y, (c & 4) == 0 ? bounds.min.z : bounds.max.z));
@@ -186,7 +186,7 @@ internal sealed class SwampKeychain : IDisposable
         var stride = Mathf.Max(1, points.Count / 160);
         // Sample only the downward lower arc.
         for (var i = 0; i < points.Count; i += stride)
-        { var world = tangentAlign * (points[i] - center) * scale; if (world.y < -0.012f) contact.Add(world); }
+        { var world = tangentAlign * (points[i] - hangPoint) * scale; if (world.y < -0.012f) contact.Add(world); }
         var x = 0.168f + lastOffset.x; var top = 0.478f + lastOffset.y; var bottom = 0.438f + lastOffset.y;
         var surface = KeepsakeRig.RearSurface(plugin.Asset.Meshes, x, top);
         var back = surface + 0.004f + lastOffset.z; var front = surface - 0.012f + lastOffset.z;
@@ -222,20 +222,20 @@ internal sealed class SwampKeychain : IDisposable
             float a = i * Mathf.PI * 2 / segs; Vector3 c = new(x, centerY + r * Mathf.Cos(a), Mathf.Lerp(back, front, (1 - Mathf.Cos(a)) * .5f) + rz * Mathf.Sin(a));
             Vector3 normal = new Vector3(0, rz * (Mathf.Cos(a) - Mathf.Sin(a)), r * Mathf.Sin(a)).normalized;
             for (int j = 0; j < 4; j++) { verts[i * 4 + j] = c + Vector3.right * (j == 0 || j == 3 ? -.004f : .004f) + normal * (j < 2 ? .0005f : -.0005f); uvs[i * 4 + j] = new Vector2(j == 0 || j == 3 ? 0 : 1, i / (float)segs * 4); }
-            int j2 = (i + 1) % segs;
+            int next = (i + 1) % segs;
             for (int j = 0; j < 4; j++)
             {
-                int a0 = i * 4 + j, a1 = i * 4 + (j + 1) % 4, b0 = j2 * 4 + (j + 1) % 4, b1 = j2 * 4 + j;
+                int a0 = i * 4 + j, a1 = i * 4 + (j + 1) % 4, b0 = next * 4 + (j + 1) % 4, b1 = next * 4 + j;
                 tris.AddRange(new[] { a0, b0, a1, a0, b1, b0 });
             }
         }
         strap = new Mesh { name = "OctoPack_SwampKey_LeatherLoop" }; strap.vertices = verts;
         var white = new Color32[verts.Length]; for (var i = 0; i < white.Length; i++) white[i] = new Color32(255, 255, 255, 255); strap.colors32 = white; strap.uv = uvs; strap.triangles = tris.ToArray(); strap.RecalculateNormals(); strap.RecalculateTangents(); strap.RecalculateBounds();
-        var go = Node("LeatherLoop_UnderFlap", root!); go.gameObject.AddComponent<MeshFilter>().sharedMesh = strap; var mr = go.gameObject.AddComponent<MeshRenderer>();
+        var loop = Node("LeatherLoop_UnderFlap", root!); loop.gameObject.AddComponent<MeshFilter>().sharedMesh = strap; var mr = loop.gameObject.AddComponent<MeshRenderer>();
         // Uses the pack's straps material when a mesh named Straps exists, otherwise the first
         // material.
-        int half = plugin.Asset.Meshes.FindIndex(m => m.name.IndexOf("Straps", StringComparison.OrdinalIgnoreCase) >= 0);
-        mr.sharedMaterial = plugin.Asset.Materials[Mathf.Max(0, half)]; ownRenderers.Add(mr); packRenderers.Add(mr);
+        int strapsIndex = plugin.Asset.Meshes.FindIndex(m => m.name.IndexOf("Straps", StringComparison.OrdinalIgnoreCase) >= 0);
+        mr.sharedMaterial = plugin.Asset.Materials[Mathf.Max(0, strapsIndex)]; ownRenderers.Add(mr); packRenderers.Add(mr);
     }
     private float Penetration(Quaternion rotation)
     {
